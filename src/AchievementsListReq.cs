@@ -1,0 +1,7 @@
+/// <summary>
+/// 成就列表
+/// </summary>
+public class AchievementsListReq : Req
+{
+
+}

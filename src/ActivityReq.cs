@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the activity list.
+/// </summary>
+public class ActivityReq: Req
+{
+	
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Activity list.
+/// </summary>
+public class ActivityResp : Resp
+{
+	public ActivityRespData[] data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Cancels the enrollment in the given tournament.
+/// </summary>
+public class CancelTournamentsReq : Req
+{
+	public long tournamentid;
+}

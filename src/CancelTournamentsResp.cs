@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a tournament cancel.
+/// </summary>
+public class CancelTournamentsResp: Resp
+{
+	public bool data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Recharge order wrapper.
+/// </summary>
+public class ChargeResp : Resp
+{
+	public ChargeRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the owned goods counts.
+/// </summary>
+public class CheckGoodsReq:Req
+{
+
+}

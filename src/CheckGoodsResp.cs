@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned goods list.
+/// </summary>
+public class CheckGoodsResp:Resp
+{
+	public CheckGoodsRespData[] data;
+}

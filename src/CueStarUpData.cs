@@ -1,0 +1,7 @@
+/// <summary>
+/// Cue wrapper.
+/// </summary>
+public class CueStarUpData
+{
+	public PackageCueInfo data;
+}

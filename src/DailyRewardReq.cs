@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the login reward state.
+/// </summary>
+public class DailyRewardReq : Req
+{
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Login reward wrapper.
+/// </summary>
+public class DailyRewardResp : Resp
+{
+	public DailyRewardRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Deletes several mails at once.
+/// </summary>
+public class DeleteMailReq : Req
+{
+	public long[] mids;
+}

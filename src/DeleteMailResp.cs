@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a delete.
+/// </summary>
+public class DeleteMailResp : Resp
+{
+	public bool data;
+}

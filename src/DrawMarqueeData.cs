@@ -1,0 +1,7 @@
+/// <summary>
+/// The marquee text.
+/// </summary>
+public class DrawMarqueeData
+{
+	public string content;
+}

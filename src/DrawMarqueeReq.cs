@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the marquee text.
+/// </summary>
+public class DrawMarqueeReq : Req
+{
+	                   
+}

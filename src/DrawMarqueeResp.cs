@@ -1,0 +1,7 @@
+/// <summary>
+/// Marquee wrapper.
+/// </summary>
+public class DrawMarqueeResp : Resp
+{
+	public DrawMarqueeData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Sends feedback text.
+/// </summary>
+public class FeedbackReq : Req
+{
+	public string content;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Empty reply; only success matters.
+/// </summary>
+public class FeedbackResp : Resp
+{
+
+}

@@ -1,0 +1,5 @@
+public class FillAccountResp : Resp
+{
+	public RegisterInfo data;
+
+}

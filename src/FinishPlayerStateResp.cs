@@ -1,0 +1,7 @@
+/// <summary>
+/// Reply wrapping the continue choice.
+/// </summary>
+public class FinishPlayerStateResp : Resp
+{
+	public FinishPlayerStateData data;
+}

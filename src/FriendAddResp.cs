@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a friend request.
+/// </summary>
+public class FriendAddResp : Resp
+{
+	public bool data;
+}

@@ -1,0 +1,6 @@
+	/// <summary>
+	/// Asks for the friend list.
+	/// </summary>
+	public class FriendListReq : Req
+	{
+	}

@@ -1,0 +1,7 @@
+	/// <summary>
+	/// Friend list.
+	/// </summary>
+	public class FriendListResp : Resp
+	{
+		public FriendListData[] data;
+	}

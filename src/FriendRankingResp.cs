@@ -1,0 +1,7 @@
+	/// <summary>
+	/// Friend leaderboard rows.
+	/// </summary>
+	public class FriendRankingResp : Resp
+	{
+		public RankPlayerInfo[] data;
+	}

@@ -1,0 +1,5 @@
+public class GenerateCharacterResp :Resp {
+
+	public PlayerInfoRespData data;
+	
+}

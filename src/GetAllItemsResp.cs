@@ -1,0 +1,7 @@
+/// <summary>
+/// Catalog wrapper.
+/// </summary>
+public class GetAllItemsResp:Resp
+{
+	public GetAllItemsData data;
+}

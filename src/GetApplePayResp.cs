@@ -1,0 +1,7 @@
+	/// <summary>
+	/// Receipt check wrapper.
+	/// </summary>
+	public class GetApplePayResp : Resp
+	{
+		public GetApplePayData data;
+	}

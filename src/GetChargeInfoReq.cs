@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the recharge options.
+/// </summary>
+public class GetChargeInfoReq : Req
+{
+	
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The list of recharge packages.
+/// </summary>
+public class GetChargeInfoResp:Resp
+{
+	public GetChargeInfoRespData[] data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Poll for incoming table chat.
+/// </summary>
+public class GetChatReq : Req
+{
+
+}

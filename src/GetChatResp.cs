@@ -1,0 +1,7 @@
+/// <summary>
+/// Incoming chat wrapper.
+/// </summary>
+public class GetChatResp : Resp
+{
+	public GetChatData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Claims the attachments of several mails at once.
+/// </summary>
+public class GetMailItemReq : Req
+{
+	public long[] mids;
+}

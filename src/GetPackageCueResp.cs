@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned cues.
+/// </summary>
+public class GetPackageCueResp : Resp
+{
+	public PackageCueInfo[] data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned faces.
+/// </summary>
+public class GetPackageFaceResp : Resp
+{
+	public PackageFaceInfo[] data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned characters.
+/// </summary>
+public class GetPackageHeroResp : Resp
+{
+	public PackageHeroInfo[] data;
+}

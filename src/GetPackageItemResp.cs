@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned items.
+/// </summary>
+public class GetPackageItemResp : Resp
+{
+	public PackageItemInfo[] data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Owned tables.
+/// </summary>
+public class GetPackageTableResp : Resp
+{
+	public PackageTableInfo[] data;
+}

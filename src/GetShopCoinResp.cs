@@ -1,0 +1,7 @@
+/// <summary>
+/// Coin shop listing.
+/// </summary>
+public class GetShopCoinResp:Resp
+{
+	public ShopCoinRespData data;
+}

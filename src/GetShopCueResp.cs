@@ -1,0 +1,7 @@
+/// <summary>
+/// Cue shop listing.
+/// </summary>
+public class GetShopCueResp:Resp
+{
+	public ShopCueRespData data;
+}

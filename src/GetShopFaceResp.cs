@@ -1,0 +1,7 @@
+/// <summary>
+/// Face shop listing.
+/// </summary>
+public class GetShopFaceResp:Resp
+{
+	public ShopFaceRespData data;
+}

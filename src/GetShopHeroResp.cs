@@ -1,0 +1,7 @@
+/// <summary>
+/// The hero shop uses NewItemInfo, unlike the other shops.
+/// </summary>
+public class GetShopHeroResp:Resp
+{
+	public ShopHeroRespData data;
+}

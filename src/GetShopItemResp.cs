@@ -1,0 +1,7 @@
+/// <summary>
+/// Item shop listing.
+/// </summary>
+public class GetShopItemResp:Resp
+{
+	public ShopItemRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Table shop listing.
+/// </summary>
+public class GetShopTableResp:Resp
+{
+	public ShopTableRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Claims today's weekly reward.
+/// </summary>
+public class GetWeekLoginRewardReq : Req
+{
+
+}

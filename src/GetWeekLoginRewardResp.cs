@@ -1,0 +1,7 @@
+/// <summary>
+/// Claimed weekly reward wrapper.
+/// </summary>
+public class GetWeekLoginRewardResp : Resp
+{
+	public GetWeekLoginRewardData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean acknowledgement of a shot.
+/// </summary>
+public class HitBallResp : Resp
+{
+	public bool data;
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+
+public class Http : Net
+{
+    private DateTime time1, time2;
+    WWW req;
+    public IEnumerator DoPost(string url, byte[] postData)
+    {
+        isDone = false;
+
+        time1 = DateTime.Now;
+        Dictionary<string, string> headers = new Dictionary<string, string>();
+        headers.Add("Content-Type", "application/octet-stream");
+        headers.Add("Accept", "*/*");
+        if (cookie != null)
+        {
+            headers.Add("Cookie", cookie);
+        }
+        req = new WWW(url, postData, headers);
+
+        yield return req;
+        time2 = DateTime.Now;
+        TimeSpan span = time2 - time1;
+        Debug.Log("Time Used : " + span.Milliseconds);
+        if (!string.IsNullOrEmpty(req.error))
+        {
+            isError = true;
+            error = req.error;
+            isDone = true;
+            Debug.LogError("Error downloading: " + req.error);
+        }
+        else
+        {
+            data = req.bytes;
+            this.headers = req.responseHeaders;
+        }
+        isDone = true;
+    }
+
+}

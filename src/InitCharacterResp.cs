@@ -1,0 +1,5 @@
+public class InitCharacterResp : Resp
+{
+	public PlayerInfo data;
+
+}

@@ -1,0 +1,6 @@
+using LitJson;
+public class Message
+{
+    public long uid;
+    public string msg;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a task claim.
+/// </summary>
+public class MissionCompleteResp:Resp
+{
+	public bool data;
+}

@@ -1,0 +1,10 @@
+public class NetPoint
+{
+    public NetPoint(int x, int y)
+    {
+        mXCoord = x;
+        mYCoord = y;
+    }
+    public int mXCoord;
+    public int mYCoord;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the latest achievement.
+/// </summary>
+public class NewAchievementsReq : Req
+{
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Achievement reply wrapper.
+/// </summary>
+public class NewAchievementsResp : Resp
+{
+	public NewAchievementsRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Snapshot reply wrapping NewSyncTableRespData.
+/// </summary>
+public class NewSyncTableResp : Resp
+{
+	public NewSyncTableRespData data;					// 同步数据
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Opens spectating of the table with the given id.
+/// </summary>
+public class OpenWatchReq : Req
+{
+	public long tableid;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// PP登陆
+/// </summary>
+public class PPLoginReq :Req {
+
+	public string tokenKey;
+
+}

@@ -1,0 +1,4 @@
+public class PPLoginResp : Resp
+{
+	public RegisterInfo data;
+}

@@ -1,0 +1,98 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a photo, downloading it first with a progress overlay.
+/// </summary>
+public class Panel_ShowPhoto : MonoBehaviour
+{
+    /// <summary>
+    /// Shown through overrideSprite, so the assigned sprite stays as the fallback.
+    /// </summary>
+    public Image img_photo;
+
+    public GameObject panel_DownLoadBg;
+    public Text text_DownLoad;
+    /// <summary>
+    /// Holds the path of the current download so the completion callback can rebuild the local file
+    /// path.
+    /// </summary>
+    DownFile _downFile;
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Shows a sprite that is already loaded.
+    /// </summary>
+    public void Init(Sprite img)
+    {
+        img_photo.overrideSprite = img;
+    }
+
+
+    /// <summary>
+    /// Clearing the override brings back the default sprite before the panel hides.
+    /// </summary>
+    public void OnClick_Close()
+    {
+        img_photo.overrideSprite = null;
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Downloads the full-size photo to url/stage/name.jpg under the download root.
+    /// </summary>
+    public void InitMaxPhoto(PlayerZhenCangUIData pzcud)
+    {
+        // A new DownFile each call, so only the latest request's path is used on completion.
+        _downFile = new DownFile();
+        _downFile.downIndex = 0;
+        _downFile.downUrl = Config.downLoadURL;
+        // The folder starts with '/' so it appends directly to persistentDataPath below.
+        _downFile.downFolder = "/" + pzcud.url + "/" + pzcud.stage;
+        _downFile.downFileName = pzcud.name + ".jpg";
+        DownManager.instance.InitDown(_downFile.downUrl, _downFile.downFolder, _downFile.downFileName, OnDown, OnDownOneComplete, false);
+    }
+    /// <summary>
+    /// Progress callback; _f is a fraction, so "0%" turns 0.45 into "45%".
+    /// </summary>
+    void OnDown(string _s,float _f)
+    {
+        panel_DownLoadBg.SetActive(true);
+        text_DownLoad.text = "图片下载:" + _f.ToString("0%");
+        Debug.Log("_s:"+_s+"_f:"+_f);
+    }
+    /// <summary>
+    /// Builds the same path the download wrote, from persistentDataPath plus the folder and file
+    /// name.
+    /// </summary>
+    void OnDownOneComplete()
+    {
+        string str = string.Empty;
+        str = Application.persistentDataPath + _downFile.downFolder + "/" + _downFile.downFileName;
+
+        StartCoroutine(LoadIcon(str));
+    }
+    private IEnumerator LoadIcon(string path)
+    {
+        WWW www = new WWW("file://" + path);
+        while (!www.isDone)
+        {
+            yield return 0;
+        }
+        // Uses the whole texture with its pivot at the bottom-left, then hides the progress
+        // overlay.
+        Texture2D newTexture = www.texture;
+        img_photo.overrideSprite = Sprite.Create(newTexture, new Rect(0, 0, newTexture.width, newTexture.height), Vector2.zero);
+        panel_DownLoadBg.SetActive(false);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Progress reply wrapper.
+/// </summary>
+public class PlayerTaskInfoResp : Resp
+{
+	public PlayerTaskInfoRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Leaves the given table.
+/// </summary>
+public class QuitTableReq : Req
+{
+	public long tableid;
+}

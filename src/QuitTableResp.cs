@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a table quit.
+/// </summary>
+public class QuitTableResp : Resp
+{
+	public bool data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Leaderboard rows.
+/// </summary>
+public class RankResp:Resp
+{
+	public RankPlayerInfo[] data;
+}

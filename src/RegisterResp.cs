@@ -1,0 +1,6 @@
+public class RegisterResp : Resp
+{
+	public string data;
+
+
+}

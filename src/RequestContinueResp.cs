@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a continue request.
+/// </summary>
+public class RequestContinueResp : Resp
+{
+	public bool data;
+}

@@ -1,0 +1,6 @@
+public class ResultInfo
+{
+    public int cmdid;
+    public int status;
+    public Resp data;
+}

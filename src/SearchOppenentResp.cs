@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a search request.
+/// </summary>
+public class SearchOppenentResp : Resp
+{
+	public bool data;
+}

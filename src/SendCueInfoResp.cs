@@ -1,0 +1,7 @@
+/// <summary>
+/// Boolean reply to a cue sync.
+/// </summary>
+public class SendCueInfoResp: Resp
+{
+	public bool data;
+}

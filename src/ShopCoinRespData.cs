@@ -1,0 +1,7 @@
+/// <summary>
+/// Coin offers.
+/// </summary>
+public class ShopCoinRespData
+{
+	public ShopCoinInfo[] shops;
+}

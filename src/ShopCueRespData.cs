@@ -1,0 +1,7 @@
+/// <summary>
+/// Cue offers.
+/// </summary>
+public class ShopCueRespData
+{
+	public ShopCueInfo[] shops;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Face offers.
+/// </summary>
+public class ShopFaceRespData
+{
+	public ShopFaceInfo[] shops;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Hero offers.
+/// </summary>
+public class ShopHeroRespData
+{
+	public NewItemInfo[] shops;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Item offers.
+/// </summary>
+public class ShopItemRespData
+{
+	public ShopItemInfo[] shops;
+}

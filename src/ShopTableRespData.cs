@@ -1,0 +1,7 @@
+/// <summary>
+/// Table offers.
+/// </summary>
+public class ShopTableRespData
+{
+	public ShopTableInfo[] shops;
+}

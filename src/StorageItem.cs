@@ -1,0 +1,5 @@
+public class StorageItem
+{
+    public int item_id;
+    public int num;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the mailbox.
+/// </summary>
+public class SyncMailReq : Req
+{
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Mailbox wrapper.
+/// </summary>
+public class SyncMailResp : Resp
+{
+	public SyncMailRespData data;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Mail list; it may be empty.
+/// </summary>
+public class SyncMailRespData
+{
+	public MailItem[] maillist;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Polls the player roles of the given tournament.
+/// </summary>
+public class SyncTournamentsPlayerNumberReq : Req
+{
+	public long tournamentid;
+}

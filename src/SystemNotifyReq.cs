@@ -1,0 +1,6 @@
+	/// <summary>
+	/// Asks for system notices.
+	/// </summary>
+	public class SystemNotifyReq : Req
+	{
+	}

@@ -1,0 +1,7 @@
+	/// <summary>
+	/// Notice list.
+	/// </summary>
+	public class SystemNotifyResp : Resp
+	{
+		public SystemNotifyRespData[] data;
+	}

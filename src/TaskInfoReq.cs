@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for all task definitions.
+/// </summary>
+public class TaskInfoReq:Req
+{
+
+}

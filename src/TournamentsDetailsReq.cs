@@ -1,0 +1,7 @@
+/// <summary>
+/// Requests the bracket of the given tournament.
+/// </summary>
+public class TournamentsDetailsReq: Req
+{
+	public long tournamentid;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Coin result, returned directly as WonInfo.
+/// </summary>
+public class TournamentsWonInfoResp: Resp
+{
+	public WonInfo data;
+}
