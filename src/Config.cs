@@ -1,5 +1,4 @@
 using System;
-using CommonModule;
 
 public class Config
 {

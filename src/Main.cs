@@ -337,7 +337,7 @@ public class Main : MonoBehaviour
             panel_newTask.InitTiLiUI();
             panel_Game.StaminaUIUpdate();
 
-            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo);
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, null);
         }
 
         // The first Timer tick comes one second after this call and then every second after that.
@@ -549,7 +549,7 @@ public class Main : MonoBehaviour
     /// 13:解锁背包 
     /// </summary>
     /// <param name="_index"></param>
-    public void ShowIntroduce(int _index, Panel_Introduce.OnClick _onClick)
+    public void ShowIntroduce(int _index, Panel_Introduce.OnClick _onClick = null)
     {
         Debug.Log("ShowIntroduce " + _index);
         panel_introduce.gameObject.SetActive(true);

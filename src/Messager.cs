@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonModule;
 using System.Collections.Generic;
 
 public class Messager : MonoBehaviour

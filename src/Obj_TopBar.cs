@@ -375,7 +375,7 @@ public class Obj_TopBar : MonoBehaviour
 	/// </summary>
 	public void DeBug_AddYouWant(int id)
 	{
-		if (Main.instance.testGameType == Main.GameType.GAMETYPE_TEST_MOVE || Main.instance.testGameType == Main.GameType.None)
+		if (Main.instance.testGameType == Main.GameType.GAMETYPE_TEST_MOVE || Main.instance.testGameType == Main.GameType.GAMETYPE_NONE)
 		{
 			return;
 		}

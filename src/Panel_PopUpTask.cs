@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AlvoDor.Protobuff;
 
 public class Panel_PopUpTask : MonoBehaviour {
 	

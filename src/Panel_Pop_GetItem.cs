@@ -1,5 +1,4 @@
 using UnityEngine;
-using AlvoDor.Protobuff;
 using UnityEngine.UI;
 
 

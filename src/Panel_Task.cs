@@ -69,10 +69,10 @@ public class Panel_Task : MonoBehaviour
             {
                 GameObject go = Instantiate(pfb_Item);
                 go_Item[i] = go.GetComponent<Pfb_TaskItem>();
-                go.transform.AddChild(add_Item);
+                ToolFunc.AddChild(go.transform, add_Item);
                 go.name = "Pfb_TaskItem" + i;
                 go_Item[i].UpdateItem(_data[i], i);
-                go.setScrollRectItem(scrollRect_panel, i, BagItemClick);
+                ToolFunc.setScrollRectItem(go, scrollRect_panel, i, BagItemClick);
             }
         }
         else

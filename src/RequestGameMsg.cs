@@ -1,6 +1,5 @@
 using System;
 using LitJson;
-using CommonModule;
 
 //请求的信息
 public class RequestGameMsg

@@ -1,0 +1,38 @@
+// Stand-in for the TalkingData analytics plug-in: every call does nothing, as an analytics
+// service off-device would not report anywhere.
+using System.Collections.Generic;
+
+public static class TalkingDataGA
+{
+    public static void OnStart(string appID, string channelId) { }
+    public static void OnEnd() { }
+    public static void OnEvent(string actionId, Dictionary<string, object> parameters) { }
+}
+
+public class TDGAAccount
+{
+    public static TDGAAccount SetAccount(string accountId) { return new TDGAAccount(); }
+    public void SetAccountName(string accountName) { }
+    public void SetLevel(int level) { }
+    public void SetGameServer(string gameServer) { }
+}
+
+public static class TDGAVirtualCurrency
+{
+    public static void OnChargeRequest(string orderId, string iapId, double currencyAmount, string currencyType, double virtualCurrencyAmount, string paymentType) { }
+    public static void OnChargeSuccess(string orderId) { }
+    public static void OnReward(double virtualCurrencyAmount, string reason) { }
+}
+
+public static class TDGAItem
+{
+    public static void OnPurchase(string item, int itemNumber, double priceInVirtualCurrency) { }
+    public static void OnUse(string item, int itemNumber) { }
+}
+
+public static class TDGAMission
+{
+    public static void OnBegin(string missionId) { }
+    public static void OnCompleted(string missionId) { }
+    public static void OnFailed(string missionId, string cause) { }
+}
