@@ -1,6 +1,7 @@
 // Stand-in for the video plug-in's player component (a renderer, not rebuilt): Load checks that the
 // file exists (ERROR if not), the clip is READY, PLAYING on Play or m_bAutoPlay, and END after
-// ClipSeconds of simulated time; seek values follow that clip length.
+// ClipSeconds of simulated time; seek values follow that clip length. A file name set in the
+// inspector is loaded at Start.
 using System.IO;
 using UnityEngine;
 
@@ -33,6 +34,11 @@ public class MediaPlayerCtrl : MonoBehaviour
     public int GetSeekPosition() { return (int)(position * 1000); }
     public float GetSeekBarValue() { return position / ClipSeconds; }
     public void SetSeekBarValue(float fValue) { position = fValue * ClipSeconds; }
+
+    void Start()
+    {
+        if (m_strFileName != "") Load(m_strFileName);
+    }
 
     void Update()
     {

@@ -1,0 +1,30 @@
+// The host's part of the scene file, which is not in the tree: the root objects the game expects,
+// built as blank placeholders that the engine stand-in fills (see DESIGN.md).
+using UnityEngine;
+
+public static class Scene
+{
+    public static void Load()
+    {
+        Runtime.BeginLoad();
+        GameObject canvas = Runtime.CreateBlank("Canvas");
+        canvas.tag = "_UICanvas";
+        canvas.AddComponent<Canvas>();
+        canvas.AddComponent<Canvas_UI>();
+        Runtime.CreateBlank("InitDataManager").AddComponent<InitDataManager>();
+        Runtime.CreateBlank("CommnSdk").AddComponent<CommnSdk>();
+        Runtime.CreateBlank("DateTimeUtils").AddComponent<DateTimeUtils>();
+        Runtime.CreateBlank("DownManager").AddComponent<DownManager>();
+        GameObject main = Runtime.CreateBlank("Main");
+        main.transform.SetParent(canvas.transform, false);
+        Main game = main.AddComponent<Main>();
+        // Start-up: the title movie's player holds the packaged title video, which Pfb_PlayMovie plays without loading it.
+        game.panel_movie.pfb_playMovie.mmt.m_strFileName = "TitleVideo/Stage0/0start.mp4";
+        // Tutorial: the scene's tutorial panel holds its screens Obj_Intro_0 to Obj_Intro_29 as children.
+        for (int i = 0; i < 30; i++)
+        {
+            game.panel_introduce.transform.FindChild("Obj_Intro_" + i);
+        }
+        Runtime.EndLoad();
+    }
+}

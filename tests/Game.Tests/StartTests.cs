@@ -1,0 +1,58 @@
+using System.Linq;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartUpPlaysTheTitleVideoThenShowsTheLogin()
+    {
+        var play = new Play();
+        string output = play.Run("wait 1", "show", "wait 3", "show");
+        Assert.Contains("Read Data Finished!", output);
+        string[] shows = output.Split("> show");
+        Assert.Contains("[Panel_Movie]", shows[1]);
+        Assert.DoesNotContain("[Panel_Login]", shows[1]);
+        Assert.Contains("[Panel_Login]", shows[2]);
+        Assert.DoesNotContain("[Panel_Movie]", shows[2]);
+    }
+
+    [Fact]
+    public void NewPlayerGetsACharacterAndTheFirstTutorialStep()
+    {
+        var play = new Play();
+        string output = play.Run(Play.Login.Concat(new[] { "show" }).ToArray());
+        Assert.Equal(100, (int)play.Character["money"]);
+        Assert.StartsWith("Name", (string)play.Character["nickname"]);
+        PlayerData saved = play.Saved;
+        Assert.Equal(0, saved.gameProgress);
+        Assert.Equal(100, saved.tili);
+        Assert.Equal(-1, saved.playerSign.signID);
+        string shown = output.Split("> show")[1];
+        Assert.Contains("[Panel_NewMainMenu]", shown);
+        Assert.Contains("[Panel_Introduce]", shown);
+        Assert.Contains("ShowIntroduce 0", output);
+    }
+
+    [Fact]
+    public void ReturningPlayerGetsTheSavedCharacterBack()
+    {
+        var play = new Play();
+        play.Run(Play.Login.Concat(new[] { "call Panel_Introduce.Event_PointerClick", "quit" }).ToArray());
+        long id = (long)play.Character["id"];
+        string output = play.Run(Play.Login.Concat(new[] { "show" }).ToArray());
+        Assert.Contains("\"cmd\":2000", output);
+        Assert.DoesNotContain("\"cmd\":2001,", output);
+        Assert.Contains("\"id\":" + id, output);
+        Assert.Contains("[Panel_Introduce]", output.Split("> show")[1]);
+    }
+
+    [Fact]
+    public void RefusedLoginShowsTheServersReasonAndLoadsNoCharacter()
+    {
+        var play = new Play { User = "" };
+        string output = play.Run(Play.Login.Concat(new[] { "show" }).ToArray());
+        Assert.Contains("Warning: user name is empty", output);
+        Assert.Null(play.Character);
+        Assert.DoesNotContain("\"cmd\":2000", output);
+    }
+}
