@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>Simulated seconds per frame.</summary>
         public static float Step = 0.1f;
         /// <summary>Length of the arrays the placeholder filler creates.</summary>
-        public static int BlankArrayLength = 8;
+        public static int BlankArrayLength = 10;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

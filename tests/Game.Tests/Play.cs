@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using LitJson;
 
 /// <summary>
@@ -49,4 +50,28 @@ public sealed class Play
     }
 
     public static readonly string[] Login = { "wait 4", "call Panel_Login.OnClick_QuickLogin", "wait 2" };
+
+    /// <summary>A tutorial screen's tap, as many times as given.</summary>
+    public static string[] Taps(int count)
+    {
+        var taps = new string[count];
+        for (int i = 0; i < count; i++) taps[i] = "call Panel_Introduce.Event_PointerClick";
+        return taps;
+    }
+
+    /// <summary>Log in as a new player and tap through to the first story (tutorial step 10).</summary>
+    public static string[] ToFirstStory { get { return Concat(Login, Taps(3)); } }
+
+    /// <summary>The whole tutorial, the branch of the second story answered with its second choice.</summary>
+    public static string[] Tutorial
+    {
+        get
+        {
+            string[] story = { "click obj_btn3", "wait 5" };
+            return Concat(ToFirstStory, story, Taps(2), story, new[] { "call Pfb_ChooseText.1.OnClick_Text", "wait 5" }, Taps(2),
+                story, new[] { "wait 5" }, Taps(2), story, Taps(4), story, Taps(3), new[] { "wait 3" });
+        }
+    }
+
+    public static string[] Concat(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
 }
