@@ -49,6 +49,20 @@ public sealed class Play
         get { return JsonMapper.ToObject<PlayerData>((string)Character["playerData"]); }
     }
 
+    /// <summary>Changes the saved player data on the server, as an earlier session would have left it.</summary>
+    public void EditSaved(Action<PlayerData> edit)
+    {
+        string file = Path.Combine(DataFolder, "server", "server.json");
+        var state = JsonMapper.ToObject<GameServer.State>(File.ReadAllText(file));
+        PlayerData data = JsonMapper.ToObject<PlayerData>(state.characters[0].playerData);
+        edit(data);
+        state.characters[0].playerData = JsonMapper.ToJson(data);
+        File.WriteAllText(file, JsonMapper.ToJson(state));
+    }
+
+    /// <summary>The game's local PlayerPrefs file.</summary>
+    public string PlayerPrefsFile { get { return Path.Combine(DataFolder, "PlayerPrefs.json"); } }
+
     public static readonly string[] Login = { "wait 4", "call Panel_Login.OnClick_QuickLogin", "wait 2" };
 
     /// <summary>A tutorial screen's tap, as many times as given.</summary>
