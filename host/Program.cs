@@ -49,7 +49,7 @@ public static class Program
             Console.WriteLine("> " + line);
             if (line == "quit") break;
             try { Run(line); }
-            catch (Exception e) { Console.WriteLine("! " + (e.InnerException ?? e).Message); }
+            catch (Exception e) { Console.WriteLine("! " + (e.InnerException ?? e)); }
         }
         Runtime.SendAll("OnApplicationQuit");
         local?.Dispose();
@@ -88,10 +88,14 @@ public static class Program
         }
     }
 
-    static GameObject Named(string name)
+    /// <summary>The first active object of that name; "A/B" is the first B under A.</summary>
+    static GameObject Named(string path)
     {
-        return Runtime.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy)
-            ?? throw new ArgumentException("no active object " + name);
+        string[] names = path.Split('/');
+        GameObject found = Runtime.Objects.FirstOrDefault(o => o.name == names[0] && o.activeInHierarchy);
+        foreach (string name in names.Skip(1))
+            found = found?.GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        return found ?? throw new ArgumentException("no active object " + path);
     }
 
     static Type GameType(string name)

@@ -1,5 +1,6 @@
 // The host's part of the scene file, which is not in the tree: the root objects the game expects,
 // built as blank placeholders that the engine stand-in fills (see DESIGN.md).
+using System.Linq;
 using UnityEngine;
 
 public static class Scene
@@ -25,6 +26,11 @@ public static class Scene
         {
             game.panel_introduce.transform.FindChild("Obj_Intro_" + i);
         }
+        // Tasks: the two drag-and-drop games hold three items and three targets.
+        game.panel_TaskGame_CutVegetable.Drag = game.panel_TaskGame_CutVegetable.Drag.Take(3).ToArray();
+        game.panel_TaskGame_CutVegetable.Drop = game.panel_TaskGame_CutVegetable.Drop.Take(3).ToArray();
+        game.panel_TaskGame_PackClothes.Drag = game.panel_TaskGame_PackClothes.Drag.Take(3).ToArray();
+        game.panel_TaskGame_PackClothes.Drop = game.panel_TaskGame_PackClothes.Drop.Take(3).ToArray();
         Runtime.EndLoad();
     }
 }

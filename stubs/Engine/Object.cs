@@ -29,7 +29,7 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Object other ? this == other : (o == null && IsNull(this)); }
+        public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && IsNull(this)); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public static implicit operator bool(Object exists) { return !IsNull(exists); }
 

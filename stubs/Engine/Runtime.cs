@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>Simulated seconds per frame.</summary>
         public static float Step = 0.1f;
         /// <summary>Length of the arrays the placeholder filler creates.</summary>
-        public static int BlankArrayLength = 10;
+        public static int BlankArrayLength = 16;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -271,7 +271,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Fills the inspector fields the scene would have set: a GameObject or Component field gets a blank
-        /// child carrying it (a game script the scene already holds is used as is), art gets blank assets,
+        /// child carrying it (a game script on one of the scene's root objects is used as is), art gets blank assets,
         /// arrays of these a fixed small length; strings, lists and other arrays are empty, as the engine's
         /// serializer leaves them.
         /// </summary>
@@ -306,7 +306,7 @@ namespace UnityEngine
             if (!typeof(Component).IsAssignableFrom(type)) return null;
             if (shared && type.Assembly != typeof(Runtime).Assembly)
             {
-                var existing = SceneComponents(true).FirstOrDefault(x => type.IsInstanceOfType(x) && x != owner);
+                var existing = SceneComponents(true).FirstOrDefault(x => type.IsInstanceOfType(x) && x != owner && x.transform.parent == null);
                 if (existing != null) return existing;
             }
             return BlankChild(owner.transform, name).FindOrAdd(type);

@@ -1,0 +1,77 @@
+using System.Linq;
+using Xunit;
+
+public class TaskTests
+{
+    static string[] OpenTask(string tab, int item)
+    {
+        return Play.Concat(Play.Tutorial, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2",
+            "call Panel_NewTask." + tab, "wait 1", "call NewTaskItem." + item + ".Click", "wait 3" });
+    }
+
+    [Theory]
+    [InlineData("TabGirl1", 0, "CutVegetable", "commerce")]
+    [InlineData("TabGirl1", 1, "LearnPerformance", "commerce")]
+    [InlineData("TabGirl0", 0, "CleanRoom", "charm")]
+    [InlineData("TabGirl0", 1, "PackClothes", "charm")]
+    [InlineData("TabGirl2", 0, "Reading", "knowledge")]
+    [InlineData("TabGirl2", 1, "Flower", "knowledge")]
+    public void TaskGameRunsFromItsGuideToTheEndAndPaysHalfWhenTimeRunsOut(string tab, int item, string game, string stat)
+    {
+        var play = new Play();
+        string output = play.Run(Play.Concat(OpenTask(tab, item), new[] { "call TaskGuideScript.ClickGuide1",
+            "call Panel_TaskGame_" + game + ".ClickGuide", "wait 50", "show", "call Panel_PopUpTask.ClickOk", "wait 3", "show" }));
+        string[] shows = output.Split("> show");
+        Assert.Contains("[Panel_TaskGame_" + game + "]", shows[1]);
+        Assert.Contains("text_Title: 任务失败", shows[1]);
+        Assert.Contains("[Panel_NewTask]", shows[2]);
+        PlayerData saved = play.Saved;
+        Assert.Equal(90, saved.tili);
+        Assert.Equal(105, (int)play.Character["money"]);
+        Assert.Equal(1, (int)typeof(PlayerData).GetField(stat).GetValue(saved));
+    }
+
+    [Fact]
+    public void DroppingVegetablesOnTheirShadowsScores()
+    {
+        var play = new Play();
+        var drags = from veg in new[] { "tomato", "pepper", "cabbage" }
+                    from drop in new[] { "Drop0", "Drop1", "Drop2" }
+                    select "drag " + veg + " " + drop + "/TargetImage0";
+        string output = play.Run(Play.Concat(OpenTask("TabGirl1", 0), new[] { "call Panel_TaskGame_CutVegetable.ClickGuide", "wait 5" },
+            drags.ToArray(), new[] { "wait 2", "show" }));
+        Assert.Equal(3, output.Split("放到正确物体上了").Length - 1);
+        Assert.Contains("text_Score: 1/10", output.Split("> show").Last());
+    }
+
+    [Fact]
+    public void FinishButtonWinsAtOnceWithTheFinishPackElseOffersIt()
+    {
+        var play = new Play();
+        string output = play.Run(Play.Concat(OpenTask("TabGirl0", 0), new[] { "call Panel_TaskGame_CleanRoom.ClickGuide", "wait 5",
+            "call Panel_TaskGame_CleanRoom.FinishOnClick", "wait 60", "show", "call Panel_Pop_Package.OnClick_Close", "wait 1", "quit" }));
+        string paused = output.Split("> show")[1];
+        Assert.Contains("[Panel_Pop_Package]", paused);
+        Assert.Contains("text_title: Finish pack", paused);
+        Assert.DoesNotContain("任务失败", paused);
+        play.EditSaved(d => d.finish_Package = 1);
+        play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2", "call Panel_NewTask.TabGirl0",
+            "wait 1", "call NewTaskItem.0.Click", "wait 3", "call Panel_TaskGame_CleanRoom.ClickGuide", "wait 5",
+            "call Panel_TaskGame_CleanRoom.FinishOnClick", "wait 1", "call Panel_PopUpTask.ClickOk", "wait 3" }));
+        Assert.Equal(110, (int)play.Character["money"]);
+        Assert.Equal(2, play.Saved.charm);
+    }
+
+    [Fact]
+    public void OutOfTiliTheDiamondRefillFillsIt()
+    {
+        var play = new Play();
+        play.Run(Play.Concat(Play.Tutorial, new[] { "quit" }));
+        play.EditSaved(d => { d.tili = 5; d.diamond = 50; d.playerUpdateTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); });
+        string output = play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2",
+            "call NewTaskItem.Click", "wait 1", "show", "call Panel_PopUp.OnClick_OK", "wait 1" }));
+        Assert.Contains("text_title: 体力不足", output.Split("> show")[1]);
+        Assert.Equal(100, play.Saved.tili);
+        Assert.Equal(30, play.Saved.diamond);
+    }
+}
