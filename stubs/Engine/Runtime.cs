@@ -272,7 +272,7 @@ namespace UnityEngine
         /// <summary>
         /// Fills the inspector fields the scene would have set: a GameObject or Component field gets a blank
         /// child carrying it (a game script on one of the scene's root objects is used as is), art gets blank assets,
-        /// arrays of these a fixed small length; strings, lists and other arrays are empty, as the engine's
+        /// arrays of these a fixed small length; strings, lists and other arrays (game scripts too) are empty, as the engine's
         /// serializer leaves them.
         /// </summary>
         internal static void Fill(Component c)
@@ -288,7 +288,7 @@ namespace UnityEngine
                     else if (ft.IsArray)
                     {
                         var et = ft.GetElementType();
-                        bool art = typeof(Object).IsAssignableFrom(et);
+                        bool art = typeof(Object).IsAssignableFrom(et) && et.Assembly == typeof(Runtime).Assembly;
                         var a = Array.CreateInstance(et, art ? BlankArrayLength : 0);
                         for (int i = 0; i < a.Length; i++) a.SetValue(Placeholder(c, et, f.Name + i, false), i);
                         f.SetValue(c, a);
