@@ -14,12 +14,19 @@ public sealed class Play
     public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     public string User = "player1";
 
-    /// <summary>Runs the commands (one a line) and returns what the game printed.</summary>
-    public string Run(params string[] commands)
+    /// <summary>The script file for the commands, in the data folder.</summary>
+    public string Script(params string[] commands)
     {
         Directory.CreateDirectory(DataFolder);
         string script = Path.Combine(DataFolder, "script.txt");
         File.WriteAllLines(script, commands);
+        return script;
+    }
+
+    /// <summary>Runs the commands (one a line) and returns what the game printed.</summary>
+    public string Run(params string[] commands)
+    {
+        string script = Script(commands);
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
         foreach (var a in new[] { Path.Combine(AppContext.BaseDirectory, "Host.dll"), "--data", DataFolder, "--user", User, "--script", script })
             start.ArgumentList.Add(a);
