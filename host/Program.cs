@@ -49,7 +49,7 @@ public static class Program
             Console.WriteLine("> " + line);
             if (line == "quit") break;
             try { Run(line); }
-            catch (Exception e) { Console.WriteLine("! " + (e.InnerException ?? e)); }
+            catch (Exception e) { Console.WriteLine("! " + (e.InnerException ?? e).Message); }
         }
         Runtime.SendAll("OnApplicationQuit");
         local?.Dispose();

@@ -1316,6 +1316,7 @@ public class Main : MonoBehaviour
             // Rebinding the Animator restarts the menu animation for the newly shown button.
             panel_newMainMenu.GetComponentInChildren<Animator>().Rebind();
             Debug.Log("VideoName:" + QueueVideoNames[0]);
+            panel_newMainMenu.obj_btn[Panel_NewMainMenu.btn_juQing].GetComponent<Button>().onClick.RemoveAllListeners();
             panel_newMainMenu.obj_btn[Panel_NewMainMenu.btn_juQing].GetComponent<Button>().onClick.AddListener(() =>
             {
                 // The queue is read at tap time, so the tap plays whatever is first in the queue

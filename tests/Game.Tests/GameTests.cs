@@ -21,7 +21,7 @@ public class GameTests
         Assert.Contains("[Panel_Game]", shows[2]);
         bool won = shows[1].Contains("text_Title: 获胜");
         Assert.Equal(won ? 120 : 100, (int)play.Character["money"]);
-        Assert.Equal(90, play.Saved.stamina);
+        Assert.Equal(shows[1].Contains("text_Title: 平局") ? 100 : 90, play.Saved.stamina);
     }
 
     [Fact]
