@@ -53,7 +53,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
-        public Texture2D() { }
+        internal Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
         Color[] Pixels { get { return pixels ?? (pixels = new Color[width * height]); } }
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
@@ -75,11 +75,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name };
+            return new Sprite { name = texture == null ? "" : texture.name };
         }
     }
 
@@ -117,19 +115,14 @@ namespace UnityEngine
     {
         public float alpha { get; set; } = 1;
         public bool blocksRaycasts { get; set; } = true;
-        public bool interactable { get; set; } = true;
     }
 
     /// <summary>No animation clips exist, so states are only recorded and no animation event fires.</summary>
     public class Animator : Behaviour
     {
-        Dictionary<string, int> integers = new Dictionary<string, int>();
-        public string state { get; private set; }
-        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName) { }
         public void Rebind() { }
-        public void SetInteger(string name, int value) { integers[name] = value; }
-        public int GetInteger(string name) { return integers.TryGetValue(name, out int v) ? v : 0; }
-        internal override void OnCloned() { integers = new Dictionary<string, int>(); }
+        public void SetInteger(string name, int value) { }
     }
 
     public class ParticleSystem : Component
@@ -141,7 +134,6 @@ namespace UnityEngine
         bool playing;
         public void Play() { playing = true; }
         public void Play(bool withChildren) { playing = true; }
-        public void Stop() { playing = false; }
         public bool isPlaying { get { return playing; } }
         public bool isStopped { get { return !playing; } }
         public float duration { get; set; } = 1;
@@ -160,8 +152,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public float volume { get; set; } = 1;
-        public bool playOnAwake { get; set; }
         public bool isPlaying
         {
             get { return clip != null && startedAt >= 0 && (loop || Time.unscaledTime - startedAt < clip.length); }
@@ -180,16 +170,14 @@ namespace UnityEngine
     }
 
     /// <summary>Fetches at once: http(s) through HttpClient (a non-2xx answer is an error), file:// from disk.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        public string url { get; private set; }
+        readonly string url;
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-        public float progress { get { return isDone ? 1 : 0; } }
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
@@ -233,6 +221,5 @@ namespace UnityEngine
         {
             get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url.Split('?')[0]) }; }
         }
-        public void Dispose() { }
     }
 }

@@ -212,7 +212,7 @@ namespace UnityEngine
             map[from] = to;
             to.localPosition = from.localPosition; to.localScale = from.localScale; to.localRotation = from.localRotation;
             to.sizeDelta = from.sizeDelta; to.anchoredPosition = from.anchoredPosition;
-            to.anchorMin = from.anchorMin; to.anchorMax = from.anchorMax; to.pivot = from.pivot;
+            to.anchorMin = from.anchorMin; to.anchorMax = from.anchorMax;
             foreach (var c in source.components)
             {
                 if (c is Transform) continue;
@@ -281,7 +281,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                     if (f.GetValue(c) != null) continue;
                     var ft = f.FieldType;
                     if (ft == typeof(string)) f.SetValue(c, "");

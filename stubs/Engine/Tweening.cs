@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { OutCubic = 0, OutQuart = 1, Linear = 2 }
+    public enum Ease { OutCubic = 0, OutQuart = 1 }
 
     public abstract class Tween
     {
@@ -91,7 +91,7 @@ namespace DG.Tweening
         public static Sequence Sequence() { return new Sequence(); }
 
         /// <summary>Advances every running tween by one frame; the runtime calls it.</summary>
-        public static void Tick()
+        internal static void Tick()
         {
             foreach (var t in active.ToArray())
             {

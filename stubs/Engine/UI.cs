@@ -13,9 +13,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int Count { get { return listeners.Count; } }
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 
@@ -23,7 +21,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (var l in listeners.ToArray()) l(arg0); }
     }
 }
@@ -70,7 +67,7 @@ namespace UnityEngine.EventSystems
         public List<Entry> triggers { get { return entries; } set { entries = value; } }
         internal override void OnCloned() { base.OnCloned(); entries = new List<Entry>(); }
 
-        public void Raise(EventTriggerType type, BaseEventData data)
+        internal void Raise(EventTriggerType type, BaseEventData data)
         {
             foreach (var e in entries.ToArray()) if (e.eventID == type) e.callback.Invoke(data);
         }
@@ -117,20 +114,18 @@ namespace UnityEngine.UI
 
     public class Graphic : UIBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
+        public virtual Color color { get; set; } = new Color(1, 1, 1, 1);
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
         public virtual Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public virtual string text { get; set; } = "";
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get; set; }
@@ -138,7 +133,7 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture { get; set; }
     }
@@ -146,7 +141,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Image image { get { return GetComponent<Image>(); } set { } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
@@ -160,8 +155,6 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         public float value { get; set; }
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1;
     }
 
     public class InputField : Selectable
