@@ -34,15 +34,16 @@ public class StartTests
     }
 
     [Fact]
-    public void ReturningPlayerGetsTheSavedCharacterBack()
+    public void ReturningPlayerGetsTheSavedCharacterAndProgressBack()
     {
         var play = new Play();
-        play.Run(Play.Login.Concat(new[] { "call Panel_Introduce.Event_PointerClick", "quit" }).ToArray());
+        play.Run(Play.Concat(Play.ToFirstStory, new[] { "click obj_btn3", "wait 5", "quit" }));
         long id = (long)play.Character["id"];
-        string output = play.Run(Play.Login.Concat(new[] { "show" }).ToArray());
+        string output = play.Run(Play.Concat(Play.Login, new[] { "show" }));
         Assert.Contains("\"cmd\":2000", output);
         Assert.DoesNotContain("\"cmd\":2001,", output);
         Assert.Contains("\"id\":" + id, output);
+        Assert.Contains("ShowIntroduce 3\n", output);
         Assert.Contains("[Panel_Introduce]", output.Split("> show")[1]);
     }
 
