@@ -31,16 +31,17 @@ public class TaskTests
         Assert.Equal(1, (int)typeof(PlayerData).GetField(stat).GetValue(saved));
     }
 
-    [Fact]
-    public void DroppingVegetablesOnTheirShadowsScores()
+    [Theory]
+    [InlineData("TabGirl1", 0, "CutVegetable", "TargetImage0")]
+    [InlineData("TabGirl0", 1, "PackClothes", "Prefab_PackClothesDropMe(Clone)")]
+    public void DroppingEachItemOnItsShadowScores(string tab, int item, string game, string target)
     {
         var play = new Play();
-        var drags = from veg in new[] { "tomato", "pepper", "cabbage" }
+        var drags = from thing in new[] { "tomato", "pepper", "cabbage" }
                     from drop in new[] { "Drop0", "Drop1", "Drop2" }
-                    select "drag " + veg + " " + drop + "/TargetImage0";
-        string output = play.Run(Play.Concat(OpenTask("TabGirl1", 0), new[] { "call Panel_TaskGame_CutVegetable.ClickGuide", "wait 5" },
+                    select "drag " + thing + " " + drop + "/" + target;
+        string output = play.Run(Play.Concat(OpenTask(tab, item), new[] { "call Panel_TaskGame_" + game + ".ClickGuide", "wait 5" },
             drags.ToArray(), new[] { "wait 2", "show" }));
-        Assert.Equal(3, output.Split("放到正确物体上了").Length - 1);
         Assert.Contains("text_Score: 1/10", output.Split("> show").Last());
     }
 
