@@ -309,7 +309,10 @@ namespace UnityEngine
             {
                 if (owner.destroyed) { done = true; return; }
                 var top = stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); done = true; return; }
+                if (!more)
                 {
                     stack.Pop();
                     if (stack.Count == 0) done = true;

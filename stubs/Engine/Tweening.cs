@@ -97,7 +97,8 @@ namespace DG.Tweening
             {
                 if (t.killed || t.nested) { active.Remove(t); continue; }
                 float dt = t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
-                if (t.Seek(t.elapsed + dt)) { active.Remove(t); t.Finish(); }
+                try { if (t.Seek(t.elapsed + dt)) { active.Remove(t); t.Finish(); } }
+                catch (Exception e) { active.Remove(t); Debug.LogException(e); }
             }
         }
 
