@@ -58,7 +58,7 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         readonly List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
-        float lastStart;
+        internal float lastStart;
 
         internal Sequence() { DOTween.active.Add(this); }
         internal override void Begin() { }
@@ -80,8 +80,6 @@ namespace DG.Tweening
             lastStart = at;
             duration = Math.Max(duration, at + t.duration);
         }
-        internal float End { get { return duration; } }
-        internal float LastStart { get { return lastStart; } }
     }
 
     public static class DOTween
@@ -159,12 +157,12 @@ namespace DG.Tweening
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.independentUpdate = isIndependentUpdate; return t; }
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static Sequence Append(this Sequence s, Tween t) { s.Add(t, s.End); return s; }
-        public static Sequence Join(this Sequence s, Tween t) { s.Add(t, s.LastStart); return s; }
+        public static Sequence Append(this Sequence s, Tween t) { s.Add(t, s.duration); return s; }
+        public static Sequence Join(this Sequence s, Tween t) { s.Add(t, s.lastStart); return s; }
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
             var gap = new Tweener(null, () => Vector3.zero, v => { }, Vector3.zero, interval);
-            s.Add(gap, s.End);
+            s.Add(gap, s.duration);
             return s;
         }
     }
