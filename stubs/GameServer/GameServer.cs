@@ -146,7 +146,7 @@ public class GameServer : IDisposable
                     desc = "command " + cmd + " is not served here";
                     break;
             }
-            if (code == 0) File.WriteAllText(stateFile, JsonMapper.ToJson(state));
+            if (code == 0 && cmd != 2000) File.WriteAllText(stateFile, JsonMapper.ToJson(state));
         }
         var reply = new JsonData();
         reply["header"] = new JsonData();
