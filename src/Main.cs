@@ -340,7 +340,9 @@ public class Main : MonoBehaviour
             Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, null);
         }
 
-        // The first Timer tick comes one second after this call and then every second after that.
+        // The first Timer tick comes one second after this call and then every second after that;
+        // a running Timer is cancelled first, so there is only ever one.
+        CancelInvoke("Timer");
         InvokeRepeating("Timer", 1f, 1f);
     }
 

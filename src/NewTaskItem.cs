@@ -80,9 +80,9 @@ public class NewTaskItem : MonoBehaviour {
         else
         {
             Debug.Log("体力不足");
-            // buyTili holds earlier purchases; the prompt's multiplier is clamped to 1..5, so a
-            // stored 0 is shown as 1 × TaskBuyTiLiUseDiamond and a stored 7 as 5 ×.
-            int tempBuy = PlayerPrefs.GetInt("buyTili");
+            // buyTili holds earlier purchases; the prompt names what OnYes charges, (stored + 1) ×
+            // TaskBuyTiLiUseDiamond clamped to 1..5 ×, so a stored 0 is shown as 1 × and a stored 7 as 5 ×.
+            int tempBuy = PlayerPrefs.GetInt("buyTili") + 1;
             if (tempBuy <= 0) 
             {
                 tempBuy = 1;

@@ -230,7 +230,7 @@ public class Panel_Game : MonoBehaviour
             }
             else
             {
-                var buyJingli = PlayerPrefs.GetInt("buyJingli");
+                var buyJingli = PlayerPrefs.GetInt("buyJingli") + 1;
 
                 if (buyJingli <= 0)
                 {
@@ -304,7 +304,7 @@ public class Panel_Game : MonoBehaviour
             }
             else
             {
-                var buyJingli = PlayerPrefs.GetInt("buyJingli");
+                var buyJingli = PlayerPrefs.GetInt("buyJingli") + 1;
 
                 if (buyJingli <= 0)
                 {
@@ -378,7 +378,7 @@ public class Panel_Game : MonoBehaviour
             }
             else
             {
-                var buyJingli = PlayerPrefs.GetInt("buyJingli");
+                var buyJingli = PlayerPrefs.GetInt("buyJingli") + 1;
 
                 if (buyJingli <= 0)
                 {
@@ -434,7 +434,7 @@ public class Panel_Game : MonoBehaviour
 
     public void OnYes()
     {
-        if (PlayerManager.Instance.playerData.diamond >= Config.TaskBuyStaminaUseDiamond)
+        if (PlayerManager.Instance.playerData.diamond >= Config.TaskBuyStaminaUseDiamond * System.Math.Min(PlayerPrefs.GetInt("buyJingli") + 1, 5))
         {
             var stamina = PlayerPrefs.GetInt("buyJingli") + 1;
             PlayerPrefs.SetInt("buyJingli",stamina);

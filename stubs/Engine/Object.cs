@@ -266,6 +266,7 @@ namespace UnityEngine
         {
             invokes.Add(new Runtime.Invocation(methodName, Time.time + time, repeatRate));
         }
+        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
     }
 
     public class ScriptableObject : Object { }

@@ -33,7 +33,16 @@ public class GameTests
         string output = play.Run(Play.Concat(Play.Login, OpenGames, new[] { "call Panel_Game.StartGame_One", "wait 1", "show",
             "call Panel_PopUp.OnClick_OK", "wait 1" }));
         Assert.Contains("text_title: 精力不足", output.Split("> show")[1]);
+        Assert.Contains("是否花费20钻石补满精力", output.Split("> show")[1]);
         Assert.Equal(100, play.Saved.stamina);
+        Assert.Equal(30, play.Saved.diamond);
+        // The second refill costs 40: the prompt says so, and 30 diamonds are refused.
+        play.EditSaved(d => { d.stamina = 5; d.playerUpdateTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); });
+        output = play.Run(Play.Concat(Play.Login, OpenGames, new[] { "call Panel_Game.StartGame_One", "wait 1", "show",
+            "call Panel_PopUp.OnClick_OK", "wait 1" }));
+        Assert.Contains("是否花费40钻石补满精力", output.Split("> show")[1]);
+        Assert.Contains("Warning: 钻石不足！", output);
+        Assert.Equal(5, play.Saved.stamina);
         Assert.Equal(30, play.Saved.diamond);
     }
 }

@@ -65,9 +65,10 @@ public class MenuTests
         Assert.Equal(55, play.Saved.stamina);
         play.Run(Play.Concat(Play.Login, new[] { "call Main.addLoginAutoTiLi 2000", "wait 1", "call Main.addLoginAutoTiLi 170", "wait 1" }));
         Assert.Equal(71, play.Saved.tili);
-        play.Run(Play.Concat(Play.Login, new[] { "wait 361" }));
-        Assert.Equal(72, play.Saved.tili);
-        Assert.Equal(62, play.Saved.stamina);
+        // One grant per 360 s of play.
+        play.Run(Play.Concat(Play.Login, new[] { "wait 730" }));
+        Assert.Equal(73, play.Saved.tili);
+        Assert.Equal(63, play.Saved.stamina);
         play.Run(Play.Concat(Play.Login, new[] { "call Main.addLoginAutoTiLi 36000", "wait 1" }));
         Assert.Equal(100, play.Saved.tili);
         Assert.Equal(100, play.Saved.stamina);

@@ -72,7 +72,15 @@ public class TaskTests
         string output = play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2",
             "call NewTaskItem.Click", "wait 1", "show", "call Panel_PopUp.OnClick_OK", "wait 1" }));
         Assert.Contains("text_title: 体力不足", output.Split("> show")[1]);
+        Assert.Contains("是否花费20钻石补满体力", output.Split("> show")[1]);
         Assert.Equal(100, play.Saved.tili);
+        Assert.Equal(30, play.Saved.diamond);
+        // The second refill costs 40: the prompt says so, and 30 diamonds are refused.
+        play.EditSaved(d => { d.tili = 5; d.playerUpdateTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); });
+        output = play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2",
+            "call NewTaskItem.Click", "wait 1", "show", "call Panel_PopUp.OnClick_OK", "wait 1" }));
+        Assert.Contains("是否花费40钻石补满体力", output.Split("> show")[1]);
+        Assert.Equal(5, play.Saved.tili);
         Assert.Equal(30, play.Saved.diamond);
     }
 }
