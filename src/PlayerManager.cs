@@ -30,7 +30,8 @@ public class PlayerManager
 
     /// <summary>
     /// Progress of a new character: empty lists, never signed in, full tili and stamina, sound on,
-    /// the first girl in her first outfit, and every girl's stories in table order, none played.
+    /// the first girl in her first outfit, every outfit the clothes table prices at 0 money and 0
+    /// diamonds owned, and every girl's stories in table order, none played.
     /// </summary>
     public void InitNewPlayerData()
     {
@@ -58,6 +59,16 @@ public class PlayerManager
         playerData.playerPackageList = new List<PlayerPakcageData>();
         playerData.playerZhenCangItemDataList = new List<PlayerZhenCangItemData>();
         playerData.playerClothesDataList = new List<PlayerClothesData>();
+        foreach (NewClothesData clothes in GameInfoManager.ClothesData)
+        {
+            if (clothes.money == 0 && clothes.diamond == 0)
+            {
+                PlayerClothesData owned = new PlayerClothesData();
+                owned.indexId = clothes.id;
+                owned.isBuy = true;
+                playerData.playerClothesDataList.Add(owned);
+            }
+        }
         playerData.playerPlotItemData = new List<PlayerPlotItemData>();
         playerData.playerVideoNames = new List<int>();
         playerData.playerStoryVideoData = new List<PlayerStoryVideoData>();

@@ -11,18 +11,20 @@ public class WardrobeTests
         string output = play.Run(Play.Concat(Play.Tutorial, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_ChangeClothes", "wait 1",
             "call Panel_Choose.OnClick_Choose 0", "wait 1", "call Panel_Cos.ClickRight", "call Panel_Cos.UnLockClothes", "wait 1",
             "call Panel_Cos.ByClothesIdTODownLoadIdelAndTouchVideos", "wait 5", "call Panel_Cos.PutOnClothes", "wait 1",
-            "call Panel_Cos.ClickRight", "call Panel_Cos.UnLockClothes", "wait 1", "call Panel_Cos.OnClick_Back", "wait 1", "show",
+            "call Panel_Cos.ClickRight", "call Panel_Cos.UnLockClothes", "wait 1", "call Panel_Cos.ClickLeft", "call Panel_Cos.ClickLeft",
+            "call Panel_Cos.PutOnClothes", "wait 1", "call Panel_Cos.OnClick_Back", "wait 1", "show",
             "call Panel_Choose.OnClick_Back", "wait 2", "show" }));
         PlayerData saved = play.Saved;
         Assert.Equal(0, saved.curGirlId);
-        Assert.Equal(5001, saved.curClothesId);
-        Assert.Equal(5001, saved.playerClothesDataList.Single().indexId);
+        Assert.Equal(5000, saved.curClothesId);
+        // The free outfits are owned from the start; 5001 was bought.
+        Assert.Equal(new[] { 5000, 5001, 5102, 5200 }, saved.playerClothesDataList.Where(c => c.isBuy).Select(c => c.indexId).OrderBy(i => i));
         Assert.Equal(50, (int)play.Character["money"]);
         Assert.True(File.Exists(Path.Combine(play.DataFolder, "Touch/Girl0/touch_5001_3.mp4")));
         Assert.Contains("Warning: 未达到解锁条件", output);
         string[] shows = output.Split("> show");
         Assert.Contains("[Panel_Choose]", shows[1]);
-        Assert.Contains("textTips: 视频名：idle_5001_0", shows[2]);
+        Assert.Contains("textTips: 视频名：idle_5000_0", shows[2]);
     }
 
     [Fact]
