@@ -2,6 +2,7 @@
 // built as blank placeholders that the engine stand-in fills (see DESIGN.md).
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scene
 {
@@ -31,6 +32,14 @@ public static class Scene
         game.panel_TaskGame_CutVegetable.Drop = game.panel_TaskGame_CutVegetable.Drop.Take(3).ToArray();
         game.panel_TaskGame_PackClothes.Drag = game.panel_TaskGame_PackClothes.Drag.Take(3).ToArray();
         game.panel_TaskGame_PackClothes.Drop = game.panel_TaskGame_PackClothes.Drop.Take(3).ToArray();
+        // Tasks: the drag prefabs carry their drag scripts, and the drop scripts receive on the image named TargetImage0
+        // (CutVegetable's is that image's own script; PackClothes' is on the prefab, above it).
+        game.panel_TaskGame_CutVegetable.Prefab_CutVegetableDragMe.AddComponent<CutVegetableDragMe>();
+        game.panel_TaskGame_PackClothes.Prefab_PackClothesDragMe.AddComponent<PackClothesDragMe>();
+        GameObject target = game.panel_TaskGame_CutVegetable.Prefab_CutVegetableDropMe.GetComponent<VegetableScript>().TargetImage0;
+        target.GetComponent<CutVegetableDropMe>().receivingImage = target.GetComponent<Image>();
+        GameObject pack = game.panel_TaskGame_PackClothes.Prefab_PackClothesDropMe;
+        pack.GetComponent<PackClothesDropMe>().receivingImage = pack.transform.FindChild("TargetImage0").GetComponent<Image>();
         Runtime.EndLoad();
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Runtime.Loader;
 using LitJson;
 
 namespace UnityEngine
@@ -31,7 +32,8 @@ namespace UnityEngine
             {
                 string json = File.ReadAllText(file);
                 string typeName = (string)JsonMapper.ToObject(json)["$type"];
-                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).First(t => t != null);
+                // Looked up among the assemblies of the engine's own load context, where the game is (a test may load one of its own).
+                var type = AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies.Select(a => a.GetType(typeName)).First(t => t != null);
                 result = (Object)JsonMapper.ToObject(json, type);
             }
             else if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))

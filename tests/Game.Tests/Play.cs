@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using LitJson;
 
 /// <summary>
@@ -36,6 +39,57 @@ public sealed class Play
             process.WaitForExit();
             return output;
         }
+    }
+
+    /// <summary>
+    /// Runs the commands in this process, in a load context of its own, so that the engine's and the game's statics are
+    /// this run's alone, and returns what the game printed. Before it runs, each command goes through see, with the
+    /// scene's active objects of a game type at that moment, as a player looks at the screen before a tap.
+    /// </summary>
+    public string RunSeeing(Func<string, Func<string, dynamic[]>, string> see, params string[] commands)
+    {
+        var context = new OwnStatics();
+        Assembly game = context.LoadFromAssemblyName(new AssemblyName("Game"));
+        MethodInfo find = context.LoadFromAssemblyName(new AssemblyName("Engine")).GetType("UnityEngine.Object").GetMethod("FindObjectsOfType");
+        Func<string, dynamic[]> scene = type => (object[])find.MakeGenericMethod(game.GetType(type)).Invoke(null, null);
+        TextReader input = Console.In;
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        lock (InProcess)
+        {
+            Console.SetIn(new Commands(commands.Select(c => (Func<string>)(() => see(c, scene)))));
+            Console.SetOut(output);
+            try
+            {
+                context.LoadFromAssemblyName(new AssemblyName("Host")).GetType("Program").GetMethod("Main")
+                    .Invoke(null, new object[] { new[] { "--data", DataFolder, "--user", User } });
+            }
+            finally
+            {
+                Console.SetIn(input);
+                Console.SetOut(console);
+            }
+        }
+        return output.ToString();
+    }
+
+    /// <summary>Held by each start inside the test process, since the console is the whole process's.</summary>
+    public static readonly object InProcess = new object();
+
+    sealed class OwnStatics : AssemblyLoadContext
+    {
+        protected override Assembly Load(AssemblyName name)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return File.Exists(file) ? LoadFromAssemblyPath(file) : null;
+        }
+    }
+
+    sealed class Commands : TextReader
+    {
+        readonly IEnumerator<Func<string>> next;
+        public Commands(IEnumerable<Func<string>> commands) { next = commands.GetEnumerator(); }
+        public override string ReadLine() { return next.MoveNext() ? next.Current() : null; }
     }
 
     /// <summary>The character the game server stand-in stored for the player, or null.</summary>

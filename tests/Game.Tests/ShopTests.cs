@@ -68,12 +68,12 @@ public class ShopTests
     [Fact]
     public void APaidPurchaseGrantsItsGift()
     {
-        // The only start inside the test process: billing pays here because this test says so.
+        // A start inside the test process (in its default load context): billing pays here because this test says so.
         var play = new Play();
         string script = play.Script(Play.Concat(Play.Login, OpenShop, new[] { "call Panel_Shop.PopShopLableButtonClick 1", "wait 1",
             "call Pfb_ShopTehui.OnClick_Buy", "wait 1" }));
         AndroidSide.Pays = true;
-        Program.Main(new[] { "--data", play.DataFolder, "--user", play.User, "--script", script });
+        lock (Play.InProcess) Program.Main(new[] { "--data", play.DataFolder, "--user", play.User, "--script", script });
         Assert.Equal(200, (int)play.Character["money"]);
         Assert.Equal(10, play.Saved.diamond);
         Assert.Equal(9000, play.Saved.playerBag.Single().itemID);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -32,17 +33,32 @@ public class TaskTests
     }
 
     [Theory]
-    [InlineData("TabGirl1", 0, "CutVegetable", "TargetImage0")]
-    [InlineData("TabGirl0", 1, "PackClothes", "Prefab_PackClothesDropMe(Clone)")]
-    public void DroppingEachItemOnItsShadowScores(string tab, int item, string game, string target)
+    [InlineData("TabGirl1", 0, "CutVegetable")]
+    [InlineData("TabGirl0", 1, "PackClothes")]
+    public void DroppingEachItemOnItsShadowScoresAndAWrongShadowCostsTwoSecondsAndTheRound(string tab, int item, string game)
     {
-        var play = new Play();
-        var drags = from thing in new[] { "tomato", "pepper", "cabbage" }
-                    from drop in new[] { "Drop0", "Drop1", "Drop2" }
-                    select "drag " + thing + " " + drop + "/" + target;
-        string output = play.Run(Play.Concat(OpenTask(tab, item), new[] { "call Panel_TaskGame_" + game + ".ClickGuide", "wait 5" },
-            drags.ToArray(), new[] { "wait 2", "show" }));
-        Assert.Contains("text_Score: 1/10", output.Split("> show").Last());
+        // "drag ITEM =" drops the item on its own shadow and "drag ITEM !" on another one, as the player sees them.
+        Func<string, Func<string, dynamic[]>, string> see = (command, scene) =>
+        {
+            if (!command.StartsWith("drag")) return command;
+            string thing = command.Split(' ')[1];
+            dynamic drop = scene(game + "DropMe").First(d => ((string)d.name + d.transform.parent.name).Contains("(Clone)")
+                && ((string)d.ReceiveName == thing) == command.EndsWith("="));
+            dynamic slot = drop.transform.parent;
+            while (!((string)slot.name).StartsWith("Drop")) slot = slot.parent;
+            return "drag " + thing + " " + slot.name + "/" + drop.name;
+        };
+        string output = new Play().RunSeeing(see, Play.Concat(OpenTask(tab, item), new[] { "call Panel_TaskGame_" + game + ".ClickGuide", "wait 5",
+            "show", "drag tomato =", "drag pepper !", "wait 2", "show", "drag tomato =", "drag pepper =", "drag cabbage =", "wait 2", "show" }));
+        string[] shows = output.Split("> show");
+        Assert.Contains("text_Time: 39秒", shows[1]);
+        // The wrong drop starts a new round and takes 2 s off the clock, which stops for its 1 s effect: 35 s where a
+        // right drop leaves 36.
+        Assert.Contains("初始化游戏任务", shows[1].Substring(shows[1].IndexOf("> drag pepper")));
+        Assert.Contains("text_Time: 35秒", shows[2]);
+        Assert.Contains("text_Score: 1/10", shows[3]);
+        Assert.DoesNotContain("Exception", output);
+        Assert.DoesNotContain("\n! ", output);
     }
 
     [Fact]
