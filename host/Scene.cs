@@ -32,8 +32,8 @@ public static class Scene
         game.panel_TaskGame_CutVegetable.Drop = game.panel_TaskGame_CutVegetable.Drop.Take(3).ToArray();
         game.panel_TaskGame_PackClothes.Drag = game.panel_TaskGame_PackClothes.Drag.Take(3).ToArray();
         game.panel_TaskGame_PackClothes.Drop = game.panel_TaskGame_PackClothes.Drop.Take(3).ToArray();
-        // Tasks: the drag prefabs carry their drag scripts, and the drop scripts receive on the image named TargetImage0
-        // (CutVegetable's is that image's own script; PackClothes' is on the prefab, above it).
+        // Tasks: the drag prefabs carry their drag scripts, and each drop script's receiving image is the one named
+        // TargetImage0 (in CutVegetable the image the script sits on, in PackClothes a child of the prefab).
         game.panel_TaskGame_CutVegetable.Prefab_CutVegetableDragMe.AddComponent<CutVegetableDragMe>();
         game.panel_TaskGame_PackClothes.Prefab_PackClothesDragMe.AddComponent<PackClothesDragMe>();
         GameObject target = game.panel_TaskGame_CutVegetable.Prefab_CutVegetableDropMe.GetComponent<VegetableScript>().TargetImage0;
