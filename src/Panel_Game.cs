@@ -434,9 +434,9 @@ public class Panel_Game : MonoBehaviour
 
     public void OnYes()
     {
-        if (PlayerManager.Instance.playerData.diamond >= Config.TaskBuyStaminaUseDiamond * System.Math.Min(PlayerPrefs.GetInt("buyJingli") + 1, 5))
+        var stamina = PlayerPrefs.GetInt("buyJingli") + 1;
+        if (PlayerManager.Instance.playerData.diamond >= Config.TaskBuyStaminaUseDiamond * System.Math.Min(stamina, 5))
         {
-            var stamina = PlayerPrefs.GetInt("buyJingli") + 1;
             PlayerPrefs.SetInt("buyJingli",stamina);
             if (stamina >= 5)
             {
