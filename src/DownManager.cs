@@ -101,8 +101,8 @@ public class DownManager : MonoBehaviour
     public IEnumerator StartDownload1(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
-        // A fresh query value on each call makes the URL differ, so cached copies are not reused.
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+        // A time stamp to the second makes the URL differ from earlier seconds', so cached copies are not reused.
         uri += "?v=" + random;
 
         if (!Directory.Exists(_folder))
@@ -133,7 +133,7 @@ public class DownManager : MonoBehaviour
     public void StartDownload2(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         uri += "?v=" + random;
 
         if (!Directory.Exists(_folder))

@@ -87,7 +87,7 @@ public class GameVideoPlayCtrl : MonoBehaviour {
     public void StartDownload2(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         uri += "?v=" + random;
 
         if (!System.IO.Directory.Exists(_folder))
@@ -117,8 +117,12 @@ public class GameVideoPlayCtrl : MonoBehaviour {
     {
         Debug.Log("下载完成，文件路径=>" + path);
 
-        // Update sees this flag and loads the clip on its next frame.
-        isDownMovie = true;
+        // Update sees this flag and loads the clip on its next frame; a download begun for an
+        // earlier clip does not count.
+        if (path == savePath_Movie)
+        {
+            isDownMovie = true;
+        }
     }
 
     void Total(int length)
@@ -132,7 +136,7 @@ public class GameVideoPlayCtrl : MonoBehaviour {
 
     void Update()
     {
-        // States: 0 waits for the file, 2 for onMovieComplete, 3 for END; 4 is final.
+        // States: 0 waits for the file, 2 starts playing, 3 waits for END; 4 is final.
         switch (playMovieState)
         {
             case PM_STATE_0:
@@ -145,15 +149,14 @@ public class GameVideoPlayCtrl : MonoBehaviour {
                 }
                 break;
             case PM_STATE_2:
-                // Stays in state 2 until a completion callback exists; autoplay is enabled only
-                // after it runs.
+                // Runs the completion callback, if any, then enables autoplay.
+                Debug.Log("正在播放");
                 if (onMovieComplete != null)
                 {
-                    Debug.Log("正在播放");
                     onMovieComplete();
-                    mmt.m_bAutoPlay = true;
-                    playMovieState = PM_STATE_3;
                 }
+                mmt.m_bAutoPlay = true;
+                playMovieState = PM_STATE_3;
                 break;
             case PM_STATE_3:
                 if (mmt.GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.END)

@@ -158,10 +158,10 @@ public class MainMenuMovieCtrl : MonoBehaviour {
     /// already exists it is marked ready at once without a request.
     /// </summary>
     public void StartDownload1 (string uri, string _folder,string saveFile) {        
-        string nowIn = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string nowIn = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 
-        // A time-based query value is appended to the URL, so each request URL differs from the
-        // one before.
+        // A time stamp to the second is appended to the URL, so a request in a later second
+        // differs from the one before.
         uri = uri + "?v"+"="+nowIn;
 	    if (!Directory.Exists (_folder)) {
 		    Directory.CreateDirectory (_folder);
@@ -183,7 +183,10 @@ public class MainMenuMovieCtrl : MonoBehaviour {
 
     private void Complete (string path) {
         Debug.Log("下载完成，文件路径=>" + path);
-	    isDownMovie = true;
+	    // A download begun for an earlier clip does not make the current one ready.
+	    if (path == savePath_Movie) {
+	        isDownMovie = true;
+	    }
     }
 
     private void Total (int length) {
@@ -379,8 +382,12 @@ public class MainMenuMovieCtrl : MonoBehaviour {
     public void PlayAnotherVideo(TouchEype typeID)
     {
         StopAllCoroutines();
-        mmt.Stop();
-        mmt.UnLoad();
+        // In loop-test mode the clip stays loaded and only seeks to the touch segment.
+        if (Main.instance.testGameType != Main.GameType.GAMETYPE_TEST_MOVE)
+        {
+            mmt.Stop();
+            mmt.UnLoad();
+        }
 
         // A clip is eligible only when charm, knowledge and commerce all meet its requirements.
         List<NewTouchVideoData> temp = new List<NewTouchVideoData>();    //首先挑选当前属性达标的视频
@@ -432,8 +439,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             }
         }
         Debug.Log("=maxValueTouchVideoData.charm=" + tempData.charm);
-        // With no eligible clip, tempData stays a fresh object and its empty fields are what gets
-        // played below.
+        // With no eligible clip, the idle clip plays again.
         if (Main.instance.testGameType == Main.GameType.GAMETYPE_TEST_MOVE)
         {
             videoIndex = UnityEngine.Random.Range(0, videoNum);
@@ -463,7 +469,11 @@ public class MainMenuMovieCtrl : MonoBehaviour {
         else
         {
             // The package-or-download choice follows the current idle outfit, not the touch clip.
-            if (newIdleVideoDataList[curVideoNum].cloth == 5000 || newIdleVideoDataList[curVideoNum].cloth == 5102)   //偷懒用等于
+            if (temp.Count == 0)
+            {
+                Event_OnTouchMovieEnd();
+            }
+            else if (newIdleVideoDataList[curVideoNum].cloth == 5000 || newIdleVideoDataList[curVideoNum].cloth == 5102)   //偷懒用等于
             {
                 InitPlayMovie(tempData.url, tempData.stage, tempData.videoName, true, () => { Debug.Log("OnAnotherMovieComplete"); }, Event_OnTouchMovieEnd);
             }

@@ -149,7 +149,7 @@ public class Panel_MovieList : MonoBehaviour {
     /// <summary>
     /// Shows one heroine's tab (0, 1 or 2) and hides the other two, then rebuilds that grid only
     /// when its video list has changed. Any other id changes nothing. The download counters are
-    /// reset before the early return, so a list that has not changed starts no new cover downloads.
+    /// reset only for a rebuild, so a list that has not changed goes on with its cover downloads.
     /// </summary>
     public void InitMovieList(int girlId)
     {
@@ -164,10 +164,6 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie0.gameObject.SetActive(true);
             sr_movie1.gameObject.SetActive(false);
             sr_movie2.gameObject.SetActive(false);
-
-            downFileList0 = new List<DownFile>();
-            downIndex0 = 0;
-            downMaxIndex0 = 0;
 
             List<PlayerVideoItemData> targetGirl0 = new List<PlayerVideoItemData>();
             for (int i = 0; i < playerVoideoItemData.Count; i++)
@@ -196,6 +192,9 @@ public class Panel_MovieList : MonoBehaviour {
                 playerVoideoItemDataGirl0 = targetGirl0;
                 
 
+                downFileList0 = new List<DownFile>();
+                downIndex0 = 0;
+                downMaxIndex0 = 0;
                 // Old items must be cleared first: ClearAllItem nulls the item array, and
                 // InitMovieListUI only builds when that array is null.
                 ClearAllItem(girlId);
@@ -220,10 +219,6 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie1.gameObject.SetActive(true);
             sr_movie2.gameObject.SetActive(false);
 
-            downFileList1 = new List<DownFile>();
-            downIndex1 = 0;
-            downMaxIndex1 = 0;
-
             List<PlayerVideoItemData> targetGirl1 = new List<PlayerVideoItemData>();
             for (int i = 0; i < playerVoideoItemData.Count; i++)
             {
@@ -246,6 +241,9 @@ public class Panel_MovieList : MonoBehaviour {
                 }
                 playerVoideoItemDataGirl1 = targetGirl1;
 
+                downFileList1 = new List<DownFile>();
+                downIndex1 = 0;
+                downMaxIndex1 = 0;
                 ClearAllItem(girlId);
                 InitMovieListUI(girlId, targetGirl1);
                 if (downMaxIndex1 > 0)
@@ -263,10 +261,6 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie0.gameObject.SetActive(false);
             sr_movie1.gameObject.SetActive(false);
             sr_movie2.gameObject.SetActive(true);
-
-            downFileList2 = new List<DownFile>();
-            downIndex2 = 0;
-            downMaxIndex2 = 0;
 
             List<PlayerVideoItemData> targetGirl2 = new List<PlayerVideoItemData>();
             for (int i = 0; i < playerVoideoItemData.Count; i++)
@@ -290,6 +284,9 @@ public class Panel_MovieList : MonoBehaviour {
                 }
                 playerVoideoItemDataGirl2 = targetGirl2;
 
+                downFileList2 = new List<DownFile>();
+                downIndex2 = 0;
+                downMaxIndex2 = 0;
                 ClearAllItem(girlId);
                 InitMovieListUI(girlId, targetGirl2);
                 if (downMaxIndex2 > 0)

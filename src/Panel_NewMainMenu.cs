@@ -708,8 +708,8 @@ public class Panel_NewMainMenu : MonoBehaviour
             // before Update first sees this mode, or Length throws on a null array.
             for (int i = 0; i < girlVideoData.Length; i++)
             {
-                // A slot whose stories are all played keeps a fresh TestPlayerStoryVideoData, and
-                // its unLockTime decides whether it counts as unlocked.
+                // A slot whose stories are all played keeps a fresh TestPlayerStoryVideoData, with no
+                // story name, and never counts as unlocked.
                 if (girlVideoData[i].unLockTime > DateTimeUtils.instance.getCurrentDateTimeLong())
                 {
                     obj_time[i].gameObject.SetActive(true);
@@ -724,7 +724,7 @@ public class Panel_NewMainMenu : MonoBehaviour
                     float _value = (float)(((Main.MOVIETIME * 60) - (((testTime3.Minutes * 60) + testTime3.Seconds) * 1)) / (Main.MOVIETIME * 60));
                     imgBarTop[i].fillAmount = _value;
                 }
-                else
+                else if (girlVideoData[i].storyVideoName != null)
                 {
                     //按钮可点击状态
                     girlVideoCanPlay[i] = true;

@@ -42,7 +42,7 @@ public class Panel_NewMovieList : MonoBehaviour
                 imgBarTop[i].fillAmount = _value;
 
             }
-            else
+            else if (girlVideoData[i].storyVideoName != null)
             {
                 //按钮可点击状态
                 girlVideoCanPlay[i] = true;
@@ -69,7 +69,8 @@ public class Panel_NewMovieList : MonoBehaviour
         Debug.Log("time : " + DateTimeUtils.ConvertLongDateTime(DateTimeUtils.instance.getCurrentDateTimeLong()));
         for (int i = 0; i < count; i++)
         {
-            // A fully played slot keeps this blank entry, so the clicks below never see null.
+            // A fully played slot keeps this blank entry, so the clicks below never see null; with no
+            // story name it never becomes playable.
             girlVideoData[i] = new TestPlayerStoryVideoData();
             for (int j = 0; j < PlayerManager.Instance.playerData.testPlayerSotryVideoData[i].Count; j++)
             {

@@ -246,7 +246,7 @@ public class Pfb_PlayMovie : MonoBehaviour {
 
 
 	public IEnumerator StartDownload1(string uri, string _folder,string saveFile){
-		string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+		string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 		uri = uri + "?v=" + random;
 
 		//创建文件夹
@@ -271,7 +271,7 @@ public class Pfb_PlayMovie : MonoBehaviour {
 	}
 
 	public void StartDownload2(string uri, string _folder,string saveFile){
-		string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+		string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 		uri = uri + "?v=" + random;
 		//创建文件夹
 		if (!System.IO.Directory.Exists(_folder)) {

@@ -2068,8 +2068,8 @@ public class ToolFunc : MonoBehaviour
 
     public static void UpdatePlayerStoryVideoData(string videoName)
     {        
-        // The first call creates the list with this video. Later calls only flip canPlay on an
-        // existing entry and never add a new name.
+        // The first call creates the list with this video. Later calls flip canPlay on an
+        // existing entry, or add the new name.
         if (PlayerManager.Instance.playerData.playerStoryVideoData == null)
         {
             PlayerManager.Instance.playerData.playerStoryVideoData = new List<PlayerStoryVideoData>();
@@ -2080,12 +2080,21 @@ public class ToolFunc : MonoBehaviour
         }
         else
         {
+            bool found = false;
             for (int i = 0; i < PlayerManager.Instance.playerData.playerStoryVideoData.Count; i++)
             {
                 if (PlayerManager.Instance.playerData.playerStoryVideoData[i].storyVideoName == videoName)
                 {
                     PlayerManager.Instance.playerData.playerStoryVideoData[i].canPlay = true;
+                    found = true;
                 }
+            }
+            if (!found)
+            {
+                PlayerStoryVideoData temp_playerStoryVideoData = new PlayerStoryVideoData();
+                temp_playerStoryVideoData.storyVideoName = videoName;
+                temp_playerStoryVideoData.canPlay = true;
+                PlayerManager.Instance.playerData.playerStoryVideoData.Add(temp_playerStoryVideoData);
             }
         }
     }

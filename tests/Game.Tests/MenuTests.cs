@@ -24,14 +24,16 @@ public class MenuTests
     public void StoryListReplaysABoughtStoryAndRefusesWithoutMoney()
     {
         var play = new Play();
-        string output = play.Run(Play.Concat(Play.Tutorial, new[] { "call Panel_NewMainMenu.OnClick_MovieList", "wait 2",
-            "call Pfb_Movie_Thumbnail.1.OnClick_Buy", "call Panel_PopUp.OnClick_OK", "wait 1",
+        // Left before its covers have loaded, the list loads the rest when it is opened again.
+        string output = play.Run(Play.Concat(Play.Tutorial, new[] { "call Panel_NewMainMenu.OnClick_MovieList", "call Panel_MovieList.HideAndClose",
+            "wait 1", "call Panel_NewMainMenu.OnClick_MovieList", "wait 2", "call Pfb_Movie_Thumbnail.1.OnClick_Buy", "call Panel_PopUp.OnClick_OK", "wait 1",
             "call Pfb_Movie_Thumbnail.4.OnClick_Buy", "call Panel_PopUp.OnClick_OK", "wait 1",
             "call Pfb_Movie_Thumbnail.1.OnClick_Play", "wait 5", "show" }));
         Assert.Equal(90, (int)play.Character["money"]);
         Assert.Equal(new[] { 1, 2, 1, 1, 1 }, play.Saved.playerVideo.Select(v => v.State));
         Assert.Contains("Warning: 金币不足！", output);
         Assert.Contains("OnClick_Play 101", output);
+        Assert.Contains("LoadIcon " + play.DataFolder + "/Story/Stage0/104.jpg", output);
         string shown = output.Split("> show").Last();
         Assert.Contains("[Panel_MovieList]", shown);
         Assert.Contains("text_money: 90", shown);
