@@ -102,7 +102,7 @@ public class DateTimeUtils : MonoBehaviour
     {
         float fTime = Time.unscaledDeltaTime;
 		// Unscaled delta keeps this clock running when Time.timeScale is 0 or slowed.
-		appTime = appTime.AddSeconds(fTime);
+		appTime = appTime.AddTicks((long)(fTime * TimeSpan.TicksPerSecond));
     }
 
     /// <summary>  

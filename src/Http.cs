@@ -24,7 +24,7 @@ public class Http : Net
         yield return req;
         time2 = DateTime.Now;
         TimeSpan span = time2 - time1;
-        Debug.Log("Time Used : " + span.Milliseconds);
+        Debug.Log("Time Used : " + span.TotalMilliseconds);
         if (!string.IsNullOrEmpty(req.error))
         {
             isError = true;

@@ -173,8 +173,10 @@ public class Main : MonoBehaviour
     /// </summary>
     public void setProcess(int process)
     {
-        AndroidJavaClass javaOBJECT = new AndroidJavaClass("com.raldabex.love.AndroidAPI");
-        javaOBJECT.CallStatic("setProcess", process);
+        using (AndroidJavaClass javaOBJECT = new AndroidJavaClass("com.raldabex.love.AndroidAPI"))
+        {
+            javaOBJECT.CallStatic("setProcess", process);
+        }
     }
     private int downIndex;
     private int downMaxIndex;
@@ -502,8 +504,8 @@ public class Main : MonoBehaviour
     private void OnSaveGameProgress(Header header, string s)
     {
         // On a server success code with data 0, the server time is synced, the blocker is removed
-        // and the step's screen is opened. If data is not 0, panel_Bg stays visible and nothing
-        // else happens.
+        // and the step's screen is opened. Otherwise the blocker is removed and the step goes back
+        // to the one the server holds.
         if (header.code == 0)
         {
             ChangePlayerInfoResp resp = JsonParser.ToObject<ChangePlayerInfoResp>(s);
@@ -515,10 +517,17 @@ public class Main : MonoBehaviour
                 UpdateTopBar();
                 LogicGameMainProgress();
             }
+            else
+            {
+                panel_Bg.gameObject.SetActive(false);
+                PlayerManager.Instance.playerData.gameProgress = gameMainProgress;
+            }
         }
         else
         {
             WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
+            panel_Bg.gameObject.SetActive(false);
+            PlayerManager.Instance.playerData.gameProgress = gameMainProgress;
         }
     }
     #region 界面管理

@@ -44,6 +44,14 @@ public class NetGameRequest
             {
                 LoadingManager.NoHide = false;
                 LoadingManager.instance.HideLoading();
+                // The caller hears of the failure as a non-zero code with the network error.
+                if (onCompleteGameDelegate != null)
+                {
+                    Header header = new Header();
+                    header.code = -1;
+                    header.desc = net.error;
+                    onCompleteGameDelegate(header, string.Empty);
+                }
             }
         }
         else

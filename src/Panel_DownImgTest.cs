@@ -53,8 +53,16 @@ public class Panel_DownImgTest : MonoBehaviour
 			saveFolder = Application.streamingAssetsPath + downFileList[downIndex].downFolder;
 			savePath = Application.streamingAssetsPath + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName;
 
-			Debug.Log ( "===" + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName );
-			StartCoroutine(FPointDown (string.Empty + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
+			// An entry whose final file exists from an earlier run is skipped, as for the first.
+			if (!File.Exists (savePath))
+			{
+				Debug.Log ( "===" + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName );
+				StartCoroutine(FPointDown (string.Empty + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
+			}
+			else
+			{
+				onDownComplete ();
+			}
 		}
 	}
 
@@ -68,6 +76,8 @@ public class Panel_DownImgTest : MonoBehaviour
 		string root_Folder = "/planet";
 
 		downFileList = new List<DownFile>();
+		downIndex = 0;
+		downMaxIndex = 0;
 
 		DownFile temp;
 		// The list holds 99 folders × 5 × 5 × 2 = 4950 entries. Names look like 12_3_4_1.png under
@@ -99,8 +109,7 @@ public class Panel_DownImgTest : MonoBehaviour
 		saveFolder = Application.streamingAssetsPath + downFileList[downIndex].downFolder;
 		savePath = Application.streamingAssetsPath + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName;
 
-		// Only the first entry is checked for an existing final file. Later entries are started by
-		// HPonDownComplete without that check.
+		// An entry whose final file already exists is not downloaded again.
 		if (!File.Exists (savePath)) 
 		{
 			Debug.Log ( "===" + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName );
@@ -146,8 +155,8 @@ public class Panel_DownImgTest : MonoBehaviour
 			lStartPos = fs.Length;
 
 			// If the .tmp already holds at least the full length reported by HEAD, no request is
-			// made and the file is finished straight away.
-			if (countLength - lStartPos <= 0) 
+			// made and the file is finished straight away. An unknown length (-1) resumes instead.
+			if (countLength >= 0 && countLength - lStartPos <= 0) 
 			{
 				fs.Close ();
 				downInfo = "已下载";
@@ -176,36 +185,42 @@ public class Panel_DownImgTest : MonoBehaviour
 			request.AddRange ((int)lStartPos);
 		}
 
-		WebResponse hwr = request.GetResponse ();
-		ns = hwr.GetResponseStream ();
-
-		int len = 8192;
-		byte[] nbytes = new byte[len];
-		int nReadSize = 0;
-
-		nReadSize = ns.Read(nbytes, 0, len);
-		while (nReadSize > 0)
+		// The streams are closed even when the response or a read fails.
+		try
 		{
-			fs.Write(nbytes, 0, nReadSize);
+			WebResponse hwr = request.GetResponse ();
+			ns = hwr.GetResponseStream ();
+
+			int len = 8192;
+			byte[] nbytes = new byte[len];
+			int nReadSize = 0;
+
 			nReadSize = ns.Read(nbytes, 0, len);
-
-			downInfo = "正在下载:" + fs.Length / 1024 + "kb/" + countLength / 1024 + "kb " + (int)(((double)fs.Length / (double)countLength) * 100) + "%";
-			// Progress fraction: 4096 of 8192 bytes gives 0.5. fs.Length includes any resumed
-			// bytes, so the value is for the whole file.
-			f_down = (float)fs.Length / (float)countLength;
-
-			if (onDown != null) 
+			while (nReadSize > 0)
 			{
-				onDown (downInfo,f_down);
-			}
-			Debug.Log ( "downInfo " + downInfo + " f_down " + f_down );
-			// Yields once per 8192-byte chunk, so progress updates and the read loop are spread
-			// over frames.
-			yield return false;
-		};
+				fs.Write(nbytes, 0, nReadSize);
+				nReadSize = ns.Read(nbytes, 0, len);
 
-		ns.Close();
-		fs.Close();
+				downInfo = "正在下载:" + fs.Length / 1024 + "kb/" + countLength / 1024 + "kb " + (int)(((double)fs.Length / (double)countLength) * 100) + "%";
+				// Progress fraction: 4096 of 8192 bytes gives 0.5. fs.Length includes any resumed
+				// bytes, so the value is for the whole file.
+				f_down = (float)fs.Length / (float)countLength;
+
+				if (onDown != null) 
+				{
+					onDown (downInfo,f_down);
+				}
+				Debug.Log ( "downInfo " + downInfo + " f_down " + f_down );
+				// Yields once per 8192-byte chunk, so progress updates and the read loop are spread
+				// over frames.
+				yield return false;
+			};
+		}
+		finally
+		{
+			if (ns != null) ns.Close();
+			fs.Close();
+		}
 
 		this.DownComplete (saveFile);
 
@@ -233,10 +248,11 @@ public class Panel_DownImgTest : MonoBehaviour
 
 		Debug.Log ( " " + fileRequest.Method );
 
-		HttpWebResponse fileResponse = (HttpWebResponse)fileRequest.GetResponse();
-
-		Debug.Log ( " " + fileResponse.ContentLength );
-		return fileResponse.ContentLength;
+		using (HttpWebResponse fileResponse = (HttpWebResponse)fileRequest.GetResponse())
+		{
+			Debug.Log ( " " + fileResponse.ContentLength );
+			return fileResponse.ContentLength;
+		}
 
 	}
 }

@@ -33,16 +33,13 @@ public class Panel_Introduce : MonoBehaviour {
 
     /// <summary>
     /// _index must be below the child count. With no callback the panel stops catching raycasts, so
-    /// clicks reach the screen beneath it.
+    /// clicks reach the screen beneath it; with one it catches them again.
     /// </summary>
     public void Init(int _index, OnClick _onClick)
     {
         CloseAll();
         this.onClick = _onClick;
-        if (_onClick == null)
-        {
-            this.GetComponent<UnityEngine.UI.Image>().raycastTarget = false;
-        }
+        this.GetComponent<UnityEngine.UI.Image>().raycastTarget = _onClick != null;
         obj_intro[_index].SetActive(true);
     } 
     private void CloseAll()

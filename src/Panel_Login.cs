@@ -61,6 +61,7 @@ public class Panel_Login : MonoBehaviour
             _time--;
             if (_time <= 0)
             {
+                isShowIntroduce = false;
                 this.gameObject.SetActive(false);
                 switch (introType)
                 {
@@ -189,9 +190,8 @@ public class Panel_Login : MonoBehaviour
     {
        
         SoundManager.instance.PlayNewAUD(1, false);
-        // InputField.text is an empty string rather than null when nothing is typed, so this check
-        // lets an empty name through to the server.
-        if (input_name.text != null)
+        // InputField.text is an empty string rather than null when nothing is typed.
+        if (!string.IsNullOrEmpty(input_name.text))
         {
             Messager.Instance.GenerateCharacter(PlayerManager.Instance.RegInfo.token, input_name.text, 0, headIndex, OnCreatePlayerComplete);
         }
@@ -212,9 +212,7 @@ public class Panel_Login : MonoBehaviour
 
             CommnSdk.instance.setTDAccount(userId);
             CommnSdk.instance.setTDGameSever("恋爱进行时");
-            // This is read before SelfInfo is replaced below, so it sends the nickname held before
-            // the new character's data arrives.
-            CommnSdk.instance.setTDNickName(PlayerManager.Instance.SelfInfo.nickname);
+            CommnSdk.instance.setTDNickName(_resp.data.nickname);
 
             PlayerManager.Instance.SelfInfo = _resp.data;
             PlayerManager.Instance.SelfInfo.money = 100;

@@ -21,7 +21,7 @@ public class RequestGameMsg
         else
             header.uid = 0;
 
-        header.time = DateTime.Now.Millisecond;
+        header.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         header.version = Config.VERSION;
         header.type = 0;
         header.code = -1;

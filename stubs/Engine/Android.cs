@@ -7,10 +7,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         protected readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
+        public void Dispose() { }
         public void CallStatic(string methodName, params object[] args) { AndroidSide.Call(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return (T)AndroidSide.Call(methodName, args); }
     }
