@@ -27,12 +27,13 @@ public class CutVegetableDropMe :MonoBehaviour, IDropHandler, IPointerEnterHandl
     {
         // Resets the shared state first so a drop that matches no branch leaves 0.
         Main.instance.panel_TaskGame_CutVegetable.OnRightObjState = 0;
-        containerImage.color = normalColor;
+        if (containerImage != null)
+            containerImage.color = normalColor;
         Debug.Log("data.pointerDrag.name:"+data.pointerDrag.name);
-        Debug.Log("receivingImage.name:"+receivingImage.name);
-        Debug.Log("ReceiveName:"+ReceiveName);
         if (receivingImage == null)
             return;
+        Debug.Log("receivingImage.name:"+receivingImage.name);
+        Debug.Log("ReceiveName:"+ReceiveName);
         // The name compared is the dragged source object's name, not the icon's.
         if(data.pointerDrag.name == ReceiveName && (ReceiveName.Equals("tomato") || ReceiveName.Equals("pepper") || ReceiveName.Equals("cabbage"))){
                 Debug.Log("放到错误目标物体");

@@ -98,7 +98,7 @@ public class NewTaskItem : MonoBehaviour {
     public void OnCompleteChangeInfo(Header header, string s)
     {
         // Only a zero header code together with zero response data starts the fly animation and
-        // the game.
+        // the game; anything else undoes the click.
         if (header.code == 0)
         {
             ChangePlayerInfoResp tChangePlayerInfoResp = JsonParser.ToObject<ChangePlayerInfoResp>(s);
@@ -111,11 +111,26 @@ public class NewTaskItem : MonoBehaviour {
                 // EnterGame is passed as the callback of the fly animation.
                 ToolFunc.FlyTo(Main.instance.panel_newTask.text_Fly, EnterGame);
             }
+            else
+            {
+                OnRefusedChangeInfo();
+            }
         }
         else
         {
             WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
+            OnRefusedChangeInfo();
         }
+    }
+
+    /// <summary>
+    /// A refused save gives the stamina back and removes the block.
+    /// </summary>
+    void OnRefusedChangeInfo()
+    {
+        PlayerManager.Instance.playerData.tili += curNTI.NeedTiLi;
+        Main.instance.panel_newTask.InitTiLiUI();
+        Main.instance.panel_newTask.ShowBlock(false);
     }
 
     /// <summary>

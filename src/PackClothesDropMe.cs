@@ -23,15 +23,15 @@ public class PackClothesDropMe : MonoBehaviour, IPointerEnterHandler, IPointerEx
 	public void OnDrop(PointerEventData data) {
 		// Cleared first, so a drop that returns early counts as no decision.
 		Main.instance.panel_TaskGame_PackClothes.OnRightObjState = 0;
-		containerImage.color = normalColor;
+		if (containerImage != null)
+			containerImage.color = normalColor;
 		Debug.Log ("data.pointerDrag.name:" + data.pointerDrag.name);
-
-		Debug.Log ("receivingImage.name:" + receivingImage.name);
-		Debug.Log ("ReceiveName:" + ReceiveName);
-
 
 		if (receivingImage == null)
 			return;
+		Debug.Log ("receivingImage.name:" + receivingImage.name);
+		Debug.Log ("ReceiveName:" + ReceiveName);
+
 		// Only tomato, pepper or cabbage targets can count as correct, and only when the dragged
 		// object's name equals ReceiveName.
 		if (data.pointerDrag.name == ReceiveName && (ReceiveName.Equals ("tomato") || ReceiveName.Equals ("pepper") || ReceiveName.Equals ("cabbage"))) {

@@ -94,9 +94,13 @@ public class Panel_Game : MonoBehaviour
         });
 
         InitDownLoadData();
-        downIndex_JDSTBu = 0;
-        downIndex_Coin= 0;
-        downIndex_Dice = 0;
+        // A download chain still under way keeps its place.
+        if (downIndex_JDSTBu >= downMaxIndex_JDSTBu - 1)
+            downIndex_JDSTBu = 0;
+        if (downIndex_Coin >= downMaxIndex_Coin - 1)
+            downIndex_Coin= 0;
+        if (downIndex_Dice >= downMaxIndex_Dice - 1)
+            downIndex_Dice = 0;
 
         StaminaUIUpdate();
 
@@ -505,8 +509,10 @@ public class Panel_Game : MonoBehaviour
     {
         Debug.Log("文件：" + downFileList_JDSTBu[downIndex_JDSTBu].downFileName + "已下载完毕" + (float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1));
 
-        Image_j.fillAmount = (float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1);
-        text_j.text = ((float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1)).ToString("0%");
+        // A list of one file is whole once that file is down.
+        float progress = downMaxIndex_JDSTBu > 1 ? (float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1) : 1;
+        Image_j.fillAmount = progress;
+        text_j.text = progress.ToString("0%");
 
         downFileList_JDSTBu[downIndex_JDSTBu].isDown = true;
 
@@ -524,8 +530,10 @@ public class Panel_Game : MonoBehaviour
         Debug.Log("文件：" + downFileList_Coin[downIndex_Coin].downFileName + "已下载完毕");
 
 
-        Image_c.fillAmount = (float)downIndex_Coin * 1.0f / ((float)downMaxIndex_Coin - 1);
-        text_c.text = ((float)downIndex_Coin * 1.0f / ((float)downMaxIndex_Coin - 1)).ToString("0%");
+        // A list of one file is whole once that file is down.
+        float progress = downMaxIndex_Coin > 1 ? (float)downIndex_Coin * 1.0f / ((float)downMaxIndex_Coin - 1) : 1;
+        Image_c.fillAmount = progress;
+        text_c.text = progress.ToString("0%");
 
         downFileList_Coin[downIndex_Coin].isDown = true;
 
@@ -544,8 +552,10 @@ public class Panel_Game : MonoBehaviour
         Debug.Log("文件：" + downFileList_Dice[downIndex_Dice].downFileName + "已下载完毕");
 
 
-        Image_d.fillAmount = (float)downIndex_Dice * 1.0f / ((float)downMaxIndex_Dice - 1);
-        text_d.text = ((float)downIndex_Dice * 1.0f / ((float)downMaxIndex_Dice - 1)).ToString("0%");
+        // A list of one file is whole once that file is down.
+        float progress = downMaxIndex_Dice > 1 ? (float)downIndex_Dice * 1.0f / ((float)downMaxIndex_Dice - 1) : 1;
+        Image_d.fillAmount = progress;
+        text_d.text = progress.ToString("0%");
 
         downFileList_Dice[downIndex_Dice].isDown = true;
 

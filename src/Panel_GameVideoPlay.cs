@@ -512,7 +512,7 @@ public class Panel_GameVideoPlay : MonoBehaviour
                 {
                     if (result == JDSTBuResultEnum.WIN)
                     {
-                        if (continueNum == 1)
+                        if (continueNum <= 1)
                         {
                             strResult = newGameData_JDSTBu[i].win;
                         }
@@ -528,7 +528,7 @@ public class Panel_GameVideoPlay : MonoBehaviour
 
                     if (result == JDSTBuResultEnum.DRAW)
                     {
-                        if (continueNum == 1)
+                        if (continueNum <= 1)
                         {
                             strResult = newGameData_JDSTBu[i].draw;
                         }
@@ -544,7 +544,7 @@ public class Panel_GameVideoPlay : MonoBehaviour
 
                     if (result == JDSTBuResultEnum.LOSE)
                     {
-                        if (continueNum == 1)
+                        if (continueNum <= 1)
                         {
                             strResult = newGameData_JDSTBu[i].lose;
                         }

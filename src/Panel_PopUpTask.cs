@@ -26,24 +26,21 @@ public class Panel_PopUpTask : MonoBehaviour {
 		image_Shuxing.sprite = sprite [rewardType];
 		text_Shuxing.text = rewardValue;
 		text_CoinValue.text = coinValue;
-		// The effect is only ever switched on here, so it stays active for later calls once shown.
-		if (showFX) {
-			FX.SetActive (true);
-		}
+		FX.SetActive (showFX);
 
 
 	}
 	//确认按钮回调
 	public void ClickOk(){
-		// Both click handlers call their callback without a null check, so Init must be given
-		// both.
-		onYes ();
+		if (onYes != null)
+			onYes ();
 
 	}
 	//取消按钮回调
 	public void ClickExit(){
 
-		onNo ();
+		if (onNo != null)
+			onNo ();
 	}
 
 		

@@ -140,6 +140,7 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
     {
         RemoveAllChild();
         gameState = GAME_ST_Guide;
+        isTimePause = true;
         RewardCoin = 0;
         RewardShuxing = 0;
         task.gameObject.SetActive(false);
@@ -197,6 +198,12 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
     public void OnYes()
     {
         SoundManager.instance.PlayNewAUD(1);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
         PlayerManager.Instance.playerData.charm += taskInfo.charm;
         RewardCoin = taskInfo.addgold;
@@ -209,6 +216,11 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
     public void OnNo()
     {
         SoundManager.instance.PlayNewAUD(1);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold / 2;
         PlayerManager.Instance.playerData.charm += taskInfo.charm / 2;
         RewardCoin = taskInfo.addgold / 2;
@@ -230,6 +242,10 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
                 Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
                 Main.instance.obj_topBar.ShowCharmEffect(RewardShuxing);
             }
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 
@@ -415,6 +431,7 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
         if (PlayerManager.Instance.playerData.finish_Package == 1)
         {
             Score = 10;
+            text_Score.text = Score + "/10";
             slider_Score.value = 1;
             gameState = GAME_ST_Win;
             StartCoroutine(ShowWin());

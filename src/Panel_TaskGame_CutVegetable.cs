@@ -157,6 +157,7 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
     public void Init(NewTaskInfo nti)
     {
         gameState = GAME_ST_Guide;
+        isTimePause = true;
         RewardCoin = 0;
         RewardShuxing = 0;
         task.gameObject.SetActive(false);
@@ -221,6 +222,12 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
     public void OnYes()
     {
         SoundManager.instance.PlayNewAUD(1);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
         PlayerManager.Instance.playerData.commerce += taskInfo.commerce;
         RewardCoin = taskInfo.addgold;
@@ -233,6 +240,11 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
     public void OnNo()
     {
         SoundManager.instance.PlayNewAUD(1);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold / 2;
         PlayerManager.Instance.playerData.commerce += taskInfo.commerce / 2;
         RewardCoin = taskInfo.addgold / 2;
@@ -252,6 +264,10 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
                 Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
                 Main.instance.obj_topBar.ShowCommerceEffect(RewardShuxing);
             }
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 
@@ -316,6 +332,9 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
     public IEnumerator InitNewRound()
     {
         yield return new WaitForSeconds(waitSecond);
+        // A game that ended during the wait is not scored.
+        if (gameState != GAME_ST_PLAY)
+            yield break;
         Score++;
         if (Score != 10)
         {

@@ -140,6 +140,7 @@ public class Panel_TaskGame_Flower : MonoBehaviour
 	public void Init(NewTaskInfo nti)
 	{
 		gameState = GAME_ST_Guide;
+		isTimePause = true;
 		//奖励
 		RewardCoin = 0;
 		RewardShuxing = 0;
@@ -219,6 +220,12 @@ public class Panel_TaskGame_Flower : MonoBehaviour
 	public void OnYes()
 	{
         SoundManager.instance.PlayNewAUD(1, false);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         //加钱加属性
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
 		PlayerManager.Instance.playerData.knowledge += taskInfo.knowledge;
@@ -232,6 +239,11 @@ public class Panel_TaskGame_Flower : MonoBehaviour
 	public void OnNo()
 	{
         SoundManager.instance.PlayNewAUD(1, false);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         //加钱加属性
         PlayerManager.Instance.SelfInfo.money += (taskInfo.addgold / 2);
 		PlayerManager.Instance.playerData.knowledge += (taskInfo.knowledge / 2);
@@ -261,6 +273,10 @@ public class Panel_TaskGame_Flower : MonoBehaviour
 				Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
 				Main.instance.obj_topBar.ShowKnowledgeEffect(RewardShuxing);
 			}
+		}
+		else
+		{
+			WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
 		}
 	}
 
@@ -517,6 +533,7 @@ public class Panel_TaskGame_Flower : MonoBehaviour
 		if(PlayerManager.Instance.playerData.finish_Package == 1)
 		{
 			Score = 10;
+			text_Score.text = Score + "/10";
 			slider_Score.value = 1.0f;
 			gameState = GAME_ST_Win;
 			StartCoroutine(ShowWin());

@@ -146,6 +146,7 @@ public class Panel_TaskGame_LearnPerformance : MonoBehaviour {
     public void Init(NewTaskInfo nti)
     {
         gameState = GAME_ST_Guide;
+        isTimePause = true;
         RewardCoin = 0;
         RewardShuxing = 0;
         task.gameObject.SetActive(false);
@@ -206,6 +207,12 @@ public class Panel_TaskGame_LearnPerformance : MonoBehaviour {
     public void OnYes()
     {
         SoundManager.instance.PlayNewAUD(1, false);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         // The reward is added to the local player before the server confirms it, and it is not
         // undone if the request fails.
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
@@ -219,6 +226,11 @@ public class Panel_TaskGame_LearnPerformance : MonoBehaviour {
     public void OnNo()
     {
         SoundManager.instance.PlayNewAUD(1, false);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold/2;
         PlayerManager.Instance.playerData.commerce += taskInfo.commerce/2;
 
@@ -246,6 +258,10 @@ public class Panel_TaskGame_LearnPerformance : MonoBehaviour {
                 Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
                 Main.instance.obj_topBar.ShowCommerceEffect(RewardShuxing);
             }
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 
@@ -515,6 +531,7 @@ public class Panel_TaskGame_LearnPerformance : MonoBehaviour {
         {
             //直接完成游戏
             Score = 10;
+            text_Score.text = Score + "/10";
             slider_Score.value = 1;
             gameState = GAME_ST_Win;
             StartCoroutine(ShowWin());

@@ -153,6 +153,7 @@ public class Panel_TaskGame_PackClothes : MonoBehaviour {
     public void Init(NewTaskInfo nti)
     {
         gameState = GAME_ST_Guide;
+        isTimePause = true;
         RewardCoin = 0;
         RewardShuxing = 0;
         task.gameObject.SetActive(false);
@@ -210,6 +211,12 @@ public class Panel_TaskGame_PackClothes : MonoBehaviour {
     public void OnYes()
     {
         SoundManager.instance.PlayNewAUD(1, false);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         // Money and charm are added locally before the server reply, and they stay added even if
         // the sync fails.
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
@@ -223,6 +230,11 @@ public class Panel_TaskGame_PackClothes : MonoBehaviour {
     public void OnNo()
     {
         SoundManager.instance.PlayNewAUD(1, false);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold/2;
         PlayerManager.Instance.playerData.charm += taskInfo.charm/2;
 
@@ -248,6 +260,10 @@ public class Panel_TaskGame_PackClothes : MonoBehaviour {
                 Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
                 Main.instance.obj_topBar.ShowCharmEffect(RewardShuxing);
             }
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 
@@ -332,6 +348,9 @@ public class Panel_TaskGame_PackClothes : MonoBehaviour {
     public IEnumerator InitNewRound()
     {
         yield return new WaitForSeconds(waitSecond);
+        // A game that ended during the wait is not scored.
+        if (gameState != GAME_ST_PLAY)
+            yield break;
         Score++;
         if (Score != 10)
         {

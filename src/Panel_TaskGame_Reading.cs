@@ -159,6 +159,7 @@ public class Panel_TaskGame_Reading : MonoBehaviour
     {
         RemoveAllChild();
         gameState = GAME_ST_Guide;
+        isTimePause = true;
         RewardCoin = 0;
         RewardShuxing = 0;
         task.gameObject.SetActive(false);
@@ -224,6 +225,12 @@ public class Panel_TaskGame_Reading : MonoBehaviour
     {
 
         SoundManager.instance.PlayNewAUD(1, false);
+        // A confirm after a refused save, or a second tap, sends the reward again without adding it again.
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
 
         // Local totals are raised before the server call, then the whole SelfInfo is sent.
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold;
@@ -237,6 +244,11 @@ public class Panel_TaskGame_Reading : MonoBehaviour
     {
 
         SoundManager.instance.PlayNewAUD(1, false);
+        if (RewardCoin != 0 || RewardShuxing != 0)
+        {
+            Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, OnTouchGameComplete);
+            return;
+        }
 
         PlayerManager.Instance.SelfInfo.money += taskInfo.addgold / 2;
         PlayerManager.Instance.playerData.knowledge += taskInfo.knowledge / 2;
@@ -263,6 +275,10 @@ public class Panel_TaskGame_Reading : MonoBehaviour
                 Main.instance.obj_topBar.ShowMoneyEffect(RewardCoin);
                 Main.instance.obj_topBar.ShowKnowledgeEffect(RewardShuxing);
             }
+        }
+        else
+        {
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
         }
     }
 
@@ -473,6 +489,7 @@ public class Panel_TaskGame_Reading : MonoBehaviour
         if (PlayerManager.Instance.playerData.finish_Package == 1)
         {
             Score = 10;
+            text_Score.text = Score + "/10";
             slider_Score.value = 1;
             gameState = GAME_ST_Win;
             StartCoroutine(ShowWin());

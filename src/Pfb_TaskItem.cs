@@ -56,11 +56,9 @@ public class Pfb_TaskItem : MonoBehaviour {
 			else {
 				NewItemInfo _itemInfo = ToolFunc.searchNewItem(itemId);
 				PlayerBagItemData _item = ToolFunc.searchPlayerBagItem(itemId);
-				if (_item != null) {
-					if(_item.itemNum > 0) {
-						ToolFunc.PlayerUseItem(itemId);
-						BeginTask();
-					}
+				if (_item != null && _item.itemNum > 0) {
+					ToolFunc.PlayerUseItem(itemId);
+					BeginTask();
 				}
 				else {
 					PopUpManager.instance.ShowPopUp(StaticText.TIPS_TASK_NEEDITEM[0] + _itemInfo.name + StaticText.TIPS_TASK_NEEDITEM[1], new Panel_PopUp.OnYes(OnClick_GotoShop), null);
@@ -87,6 +85,8 @@ public class Pfb_TaskItem : MonoBehaviour {
 			Main.instance.panel_introduce.Event_PointerClick();
 		}
 		PlayerManager.Instance.playerData.playerTask[itemIndex].taskNum--;
+		// The play button is away until the server answers, so one tap takes one task.
+		button_play.gameObject.SetActive(false);
 		Messager.Instance.ChangePlayerInfo(PlayerManager.Instance.SelfInfo, new DelegateGameNetCallBack( OnBeginTaskComplete));
 	}
 
@@ -100,11 +100,15 @@ public class Pfb_TaskItem : MonoBehaviour {
 				Main.instance.UpdateTopBar();
 				Debug.Log("itemInfo:"+itemInfo.id);
 				Main.instance.ShowPanelTaskGame_Worm(itemInfo);
+				return;
 			}
 		}
 		else {
 			WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
 		}
+		// A refused save gives the task back.
+		PlayerManager.Instance.playerData.playerTask[itemIndex].taskNum++;
+		button_play.gameObject.SetActive(true);
 	}
 
 	public void OnClick_GotoShop() {

@@ -21,13 +21,14 @@ public class TaskTests
     {
         var play = new Play();
         string output = play.Run(Play.Concat(OpenTask(tab, item), new[] { "call TaskGuideScript.ClickGuide1",
-            "call Panel_TaskGame_" + game + ".ClickGuide", "wait 50", "show", "call Panel_PopUpTask.ClickOk", "wait 3", "show" }));
+            "call Panel_TaskGame_" + game + ".ClickGuide", "wait 50", "show", "call Panel_PopUpTask.ClickOk", "call Panel_PopUpTask.ClickOk", "wait 3", "show" }));
         string[] shows = output.Split("> show");
         Assert.Contains("[Panel_TaskGame_" + game + "]", shows[1]);
         Assert.Contains("text_Title: 任务失败", shows[1]);
         Assert.Contains("[Panel_NewTask]", shows[2]);
         PlayerData saved = play.Saved;
         Assert.Equal(90, saved.tili);
+        // A second tap before the server answers pays nothing more.
         Assert.Equal(105, (int)play.Character["money"]);
         Assert.Equal(1, (int)typeof(PlayerData).GetField(stat).GetValue(saved));
     }
@@ -72,9 +73,10 @@ public class TaskTests
         Assert.Contains("text_title: Finish pack", paused);
         Assert.DoesNotContain("任务失败", paused);
         play.EditSaved(d => d.finish_Package = 1);
-        play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2", "call Panel_NewTask.TabGirl0",
+        output = play.Run(Play.Concat(Play.Login, new[] { "wait 2", "call Panel_NewMainMenu.OnClick_NewTask", "wait 2", "call Panel_NewTask.TabGirl0",
             "wait 1", "call NewTaskItem.0.Click", "wait 3", "call Panel_TaskGame_CleanRoom.ClickGuide", "wait 5",
-            "call Panel_TaskGame_CleanRoom.FinishOnClick", "wait 1", "call Panel_PopUpTask.ClickOk", "wait 3" }));
+            "call Panel_TaskGame_CleanRoom.FinishOnClick", "wait 1", "show", "call Panel_PopUpTask.ClickOk", "wait 3" }));
+        Assert.Contains("text_Score: 10/10", output.Split("> show")[1]);
         Assert.Equal(110, (int)play.Character["money"]);
         Assert.Equal(2, play.Saved.charm);
     }
