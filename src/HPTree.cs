@@ -113,8 +113,11 @@ public class HPTree<T>
     {
         if (nodes.Contains(node))
         {
-            // The removed node's parent still points here afterwards.
             nodes.Remove(node);
+            if (node.parent == this)
+            {
+                node.parent = null;
+            }
         }
     }
 

@@ -36,9 +36,8 @@ public class Panel_Friend : MonoBehaviour
 		img_playerHead.overrideSprite = ToolFunc.loadSprite ("login_head" + PlayerManager.Instance.SelfInfo.face);
 
 		float _itemY = 0f;
-		// The loop stops at i > 0, so index 0 of playerFriendList is never shown. Items are laid
-		// out in reverse list order.
-		for ( int i = _friend.Length - 1 ; i > 0 ; i -- )
+		// Items are laid out in reverse list order.
+		for ( int i = _friend.Length - 1 ; i >= 0 ; i -- )
 		{
 			string fl_ds = PlayerManager.Instance.playerData.playerFriendList [i].s_d;
 			int _fd = ToolFunc.GetFriendData_i (fl_ds);

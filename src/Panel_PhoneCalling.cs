@@ -153,7 +153,11 @@ public class Panel_PhoneCalling : MonoBehaviour
         {
             yield return 0;
         }
-        SoundManager.instance.PlayDownSound(www.audioClip);
+        if (string.IsNullOrEmpty(www.error))
+        {
+            SoundManager.instance.PlayDownSound(www.audioClip);
+        }
+        www.Dispose();
         // Set after playback starts so that Update waits for the clip to end before showing the
         // choices.
         isPlayGirlSound = true;

@@ -183,11 +183,11 @@ public class Panel_PhoneList : MonoBehaviour
         float t_pos_y = t_rect.anchoredPosition.y;
         float t_size_x = t_rect.sizeDelta.x;
         float t_size_y = PHONERECORD_ITEM_Y + (PHONERECORD_ITEM_H + PHONERECORD_ITEM_Y) * phoneRecordsNum;
-        // From the fourth bubble on, the content shifts up one bubble height per extra bubble so
-        // the newest stays in view.
+        // From the fourth bubble on, the content shifts up one bubble height per bubble past the
+        // third so the newest stays in view.
         if (phoneRecordsNum >= 4)
         {
-            t_pos_y = PHONERECORD_ITEM_H * (phoneRecordsNum - 4);
+            t_pos_y = PHONERECORD_ITEM_H * (phoneRecordsNum - 3);
         }
         t_rect.anchoredPosition = new Vector2(t_pos_x, t_pos_y);
         t_rect.sizeDelta = new Vector2(t_size_x, t_size_y);

@@ -60,6 +60,11 @@ public class Panel_Pop_Package : MonoBehaviour
         img_loading.fillAmount = 0;
 
         NewPhotoInfo npi = ToolFunc.searchNewPhoto(int.Parse(giftData.icon));
+        // The package picture's file, which OnDownOneComplete loads.
+        downFile = new DownFile();
+        downFile.downUrl = Config.downLoadURL;
+        downFile.downFolder = "/" + npi.url;
+        downFile.downFileName = npi.name + ".png";
 
         Debug.Log("giftData.id : " + giftData.id);
 
@@ -132,6 +137,7 @@ public class Panel_Pop_Package : MonoBehaviour
         }
 
         Texture2D newTexture = www.texture;
+        www.Dispose();
 
         img_pakcage.gameObject.SetActive(true);
         img_pakcage.overrideSprite = Sprite.Create(newTexture, new Rect(0, 0, newTexture.width, newTexture.height), Vector2.zero);

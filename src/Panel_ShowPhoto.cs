@@ -19,6 +19,10 @@ public class Panel_ShowPhoto : MonoBehaviour
     /// path.
     /// </summary>
     DownFile _downFile;
+    /// <summary>
+    /// The sprite made for the last full-size photo, freed with its texture when the next one loads.
+    /// </summary>
+    Sprite maxPhoto;
 
     void Start()
     {
@@ -89,10 +93,25 @@ public class Panel_ShowPhoto : MonoBehaviour
         {
             yield return 0;
         }
+        // A file that cannot be read is reported, and no placeholder is shown.
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            panel_DownLoadBg.SetActive(false);
+            WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, www.error);
+            www.Dispose();
+            yield break;
+        }
         // Uses the whole texture with its pivot at the bottom-left, then hides the progress
         // overlay.
         Texture2D newTexture = www.texture;
-        img_photo.overrideSprite = Sprite.Create(newTexture, new Rect(0, 0, newTexture.width, newTexture.height), Vector2.zero);
+        www.Dispose();
         panel_DownLoadBg.SetActive(false);
+        if (maxPhoto != null)
+        {
+            Destroy(maxPhoto.texture);
+            Destroy(maxPhoto);
+        }
+        maxPhoto = Sprite.Create(newTexture, new Rect(0, 0, newTexture.width, newTexture.height), Vector2.zero);
+        img_photo.overrideSprite = maxPhoto;
     }
 }

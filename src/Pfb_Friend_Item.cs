@@ -82,6 +82,8 @@ public class Pfb_Friend_Item : MonoBehaviour {
 			btn_reply.gameObject.SetActive (false);
 			text_info0_num.text = "（"+(friendData [0].Data.friendMap.Length+1)+"）";
 			AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Data, _replayY);
+			// The girl's answer goes on the line below the player's reply.
+			_replayY -= 80;
 			if (!playerData.r) {
 				StartCoroutine (FriendReply ());
 			} else {
@@ -147,6 +149,7 @@ public class Pfb_Friend_Item : MonoBehaviour {
 			yield return 0;
 		}
 		Texture2D newTexture = www.texture;
+		www.Dispose ();
 		img_girlPic[0].gameObject.SetActive (true);
 		spr_img = Sprite.Create (newTexture, new Rect (0, 0, newTexture.width, newTexture.height), Vector2.zero);
 		img_girlPic  [0].overrideSprite = spr_img;
@@ -198,6 +201,8 @@ public class Pfb_Friend_Item : MonoBehaviour {
 	int chooseIndex;
 	public void OnClick_ChooseReplay(int _index){
 		Main.instance.panel_chooseText.gameObject.SetActive (false);
+		// One reply a post: the button is away unless the save is refused.
+		btn_reply.gameObject.SetActive (false);
 		chooseIndex = _index;
 		playerData.i_id = chooseIndex;
 		playerData.l_time = DateTimeUtils.instance.getCurrentDateTimeLong ();
@@ -219,11 +224,13 @@ public class Pfb_Friend_Item : MonoBehaviour {
 				DateTimeUtils.instance.initDefaultDateTime (header.time);
 				SoundManager.instance.PlayNewAUD (5,false);
 				AddFriendReply (friendData [friendData [1].Data.friendMap [chooseIndex]].Data, _replayY);
+				_replayY -= 80;
 				text_info0_num.text = "（"+(friendData [0].Data.friendMap.Length+1)+"）";
 				StartCoroutine (FriendReply ());
 			}
 		} else {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
+			btn_reply.gameObject.SetActive (true);
 		}
 	}
 	void OnSaveGirlReplay(Header header,string s){

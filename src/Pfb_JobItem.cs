@@ -88,11 +88,14 @@ public class Pfb_JobItem : MonoBehaviour {
 			ChangePlayerInfoResp changePlayerInfoResp = JsonParser.ToObject<ChangePlayerInfoResp> (s);
 			if (changePlayerInfoResp.data == 0) {
 				DateTimeUtils.instance.initDefaultDateTime (header.time);
-				text_info0.text = StaticText.TIPS_INFO [0] + itemInfo.num +  StaticText.TIPS_INFO [1] + itemInfo.num + StaticText.TIPS_INFO [2];
+				text_info1.text = StaticText.TIPS_INFO [1] + PlayerManager.Instance.playerData.playerJob.jobNum;
+				return;
 			}
 		} else {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
 		}
+		// A refused save gives the job back.
+		PlayerManager.Instance.playerData.playerJob.jobNum ++;
 	}
 
 	void OnUnlockJobComplete(Header header,string s){
@@ -102,10 +105,16 @@ public class Pfb_JobItem : MonoBehaviour {
 				DateTimeUtils.instance.initDefaultDateTime (header.time);
 				Main.instance.UpdateTopBar ();
 				PopUpManager.instance.ShowPopUp ("恭喜升职！", "职位提升为" + itemInfo.title, OnYes,OnYes);
+				return;
 			}
 		} else {
 			WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, header.desc);
 		}
+		// A refused unlock gives the money back and keeps the job before it, used up.
+		PlayerManager.Instance.SelfInfo.money += itemInfo.promotion;
+		PlayerManager.Instance.playerData.playerJob.jobIndex = itemInfo.id - 1;
+		PlayerManager.Instance.playerData.playerJob.jobNum = 0;
+		Main.instance.UpdateTopBar ();
 	}
 	void OnYes(){
 	}

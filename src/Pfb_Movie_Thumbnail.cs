@@ -60,6 +60,12 @@ public class Pfb_Movie_Thumbnail : MonoBehaviour {
 			yield return 0;
 		}
 		Texture2D newTexture = www.texture;
+		www.Dispose ();
+		// The sprite and texture made for the previous icon are freed.
+		if (img_icon.overrideSprite != null) {
+			Destroy (img_icon.overrideSprite.texture);
+			Destroy (img_icon.overrideSprite);
+		}
 		img_icon.overrideSprite = Sprite.Create (newTexture, new Rect (0, 0, newTexture.width, newTexture.height), Vector2.zero);
 		if (playerVideo.State == 0) {
 			img_icon.material = myMaterial;

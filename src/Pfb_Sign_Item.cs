@@ -17,6 +17,7 @@ public class Pfb_Sign_Item : MonoBehaviour {
 	public Image img_unReceive;
 	public Button btn_get;
 	private NewSignInfo signData;
+	private PlayerSignData signBefore;
 	// Use this for initialization
 	void Start () {
 	
@@ -62,6 +63,10 @@ public class Pfb_Sign_Item : MonoBehaviour {
 		if (Main.instance.panel_newMainMenu.isTutorial && Main.instance.gameMainProgress == 115) {
 			Main.instance.panel_introduce.Event_PointerClick();
 		}
+		// The button is away until the server answers, so one tap claims once.
+		btn_get.gameObject.SetActive(false);
+		signBefore = PlayerManager.Instance.playerData.playerSign;
+		PlayerManager.Instance.playerData.playerSign = new PlayerSignData { signID = signBefore.signID, time = signBefore.time, isReceive = signBefore.isReceive };
 		PlayerManager.Instance.SelfInfo.money += signData.gold;
 		EffectManager.instance.ShowCoinMove(this.img_coin_icon.GetComponent<RectTransform>(), Main.instance.obj_topBar.obj_moneyEffect.GetComponent<RectTransform>(), signData.gold);
 		
@@ -96,10 +101,17 @@ public class Pfb_Sign_Item : MonoBehaviour {
 				else {
 					Main.instance.ShowPanelMainMenu();
 				}
+				return;
 			}
 		}
 		else {
 			WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
 		}
+		// A refused claim takes the gold, the items and the sign state back.
+		PlayerManager.Instance.SelfInfo.money -= signData.gold;
+		ToolFunc.AddItem(signData.items[0], -signData.count[0]);
+		ToolFunc.AddItem(signData.items[1], -signData.count[1]);
+		PlayerManager.Instance.playerData.playerSign = signBefore;
+		btn_get.gameObject.SetActive(true);
 	}
 }

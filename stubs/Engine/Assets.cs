@@ -79,8 +79,9 @@ namespace UnityEngine
     {
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { name = texture == null ? "" : texture.name };
+            return new Sprite { name = texture == null ? "" : texture.name, texture = texture };
         }
+        public Texture2D texture { get; private set; }
     }
 
     public class Material : Object
@@ -172,7 +173,7 @@ namespace UnityEngine
     }
 
     /// <summary>Fetches at once: http(s) through HttpClient (a non-2xx answer is an error), file:// from disk.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly string url;
@@ -223,5 +224,6 @@ namespace UnityEngine
         {
             get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url.Split('?')[0]) }; }
         }
+        public void Dispose() { }
     }
 }
