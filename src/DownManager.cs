@@ -21,6 +21,10 @@ public class DownManager : MonoBehaviour
 
     private FileStream fs;
     private Stream ns;
+    /// <summary>
+    /// The file the last InitDown asked for; only its completion reaches onDownComplete.
+    /// </summary>
+    private string curSavePath;
 
     private void Awake()
     {
@@ -56,6 +60,7 @@ public class DownManager : MonoBehaviour
         // _folder is joined directly, so it needs its own leading "/"; the remote URL mirrors this
         // layout as _url + _folder + "/" + _fileName.
         savePath = Application.persistentDataPath + _folder + "/" + _fileName;
+        curSavePath = savePath;
         Main.instance.panel_Cos.textDownLoadTiShi.text = "DownLoadPath:" + savePath;
 
         Debug.Log("url : " + _url + _folder + _fileName + " ===_folder" + _folder + " ===_fileName" + _fileName + " ===savePath : " + savePath);
@@ -167,7 +172,8 @@ public class DownManager : MonoBehaviour
     {
         Debug.Log("下载完成，文件路径=>" + path);
 
-        if (onDownComplete != null)
+        // A download asked for before the last InitDown does not call the new caller back.
+        if (path == curSavePath && onDownComplete != null)
         {
             onDownComplete();
         }

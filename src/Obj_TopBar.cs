@@ -132,6 +132,7 @@ public class Obj_TopBar : MonoBehaviour
 		{
 			obj_info[i].SetActive(false);
 		}
+		isShowing = false;
 	}
 
 	/// <summary>
@@ -447,6 +448,7 @@ public class Obj_TopBar : MonoBehaviour
 	/// </summary>
 	public void OnDown_ShowInfo(int _index)
 	{
+		bool show = !isShowing;
 		HideInfo();
 		if (_index == 0) {
 			quan1.SetActive(false);
@@ -458,8 +460,8 @@ public class Obj_TopBar : MonoBehaviour
 			PlayerPrefs.SetInt("quan3",9);
 			quan3.SetActive(false);
 		}
-		obj_info[_index].gameObject.SetActive(!isShowing);
-		isShowing = !isShowing;
+		obj_info[_index].gameObject.SetActive(show);
+		isShowing = show;
 	}
 
 	public void OnUp_HideInfo(int _index)
@@ -472,6 +474,7 @@ public class Obj_TopBar : MonoBehaviour
 		{
 			obj_info[i].gameObject.SetActive(false);
 		}
+		isShowing = false;
 	}
 
 	private bool isShowing;

@@ -456,6 +456,13 @@ public class Panel_Cos : MonoBehaviour {
 			// isDown.
 			DownManager.instance.InitDown(downFileList[downIndex].downUrl, downFileList[downIndex].downFolder, downFileList[downIndex].downFileName, OnDown, OnDownOneComplete, false);
 		}
+		else
+		{
+			// Every video is here already, so the outfit can be worn at once.
+			canDown = false;
+			UIState_PutOn(0);
+			obj_downPanel.SetActive(false);
+		}
 	}
 
 	/// <summary>
@@ -520,7 +527,7 @@ public class Panel_Cos : MonoBehaviour {
 
 				// Moving to another outfit clears canDown, which stops Update from queueing
 				// further files. A file already handed to DownManager may still report through
-				// OnDown or OnDownOneComplete.
+				// OnDown; OnDownOneComplete ignores it.
 				canDown = false;
 				image_LoadProgress.gameObject.SetActive(false);
 
@@ -838,6 +845,9 @@ public class Panel_Cos : MonoBehaviour {
 
 	private void OnDownOneComplete()
 	{
+		// A download left behind by a switch to another outfit changes nothing.
+		if (!canDown)
+			return;
 		Debug.Log("文件：" + downFileList[downIndex].downFileName + "已下载完毕" + downIndex * 1f / (downMaxIndex - 1));
 
 		Debug.Log("下载：" + (downIndex * 1f / (downMaxIndex - 1)).ToString("0%"));
@@ -847,8 +857,8 @@ public class Panel_Cos : MonoBehaviour {
 		// on the current index.
 		downFileList[downIndex].isDown = true;
 
-		// This is the only place the panel switches to "可装扮" after a download. With downMaxIndex 0
-		// no download starts, so the panel stays in the downloading state.
+		// The panel switches to "可装扮" here after a download, or at once when nothing is left to
+		// download.
 		if (downIndex == downMaxIndex - 1)
 		{
 			UIState_PutOn(0);

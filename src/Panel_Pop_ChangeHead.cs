@@ -106,11 +106,11 @@ public class Panel_Pop_ChangeHead : MonoBehaviour {
 	
 	public void OnClick_Close(){		
 		
-		// With no callback the panel stays open and the selection is not reported.
+		// With no callback the selection is not reported; the panel closes either way.
 		if(onClose != null){
 			onClose(selectHeadIndex);
-			gameObject.SetActive(false);
 		}
+		gameObject.SetActive(false);
 	}
 
 

@@ -54,8 +54,9 @@ public class Panel_Pop_GetImage : MonoBehaviour {
 		filePath = Application.dataPath+"/Resources/"+_data.image_name+".png";
 		if(File.Exists(filePath)){
 			Debug.Log("文件"+_data.image_name+"已存在");
-			// Resources.Load takes the name with no extension, unlike the file check above.
-			Texture2D q = (Texture2D)Resources.Load (_data.image_name, typeof(Texture2D));
+			// A file written at run time is not among the Resources assets, so it is read from disk.
+			Texture2D q = new Texture2D (2, 2);
+			q.LoadImage (File.ReadAllBytes (filePath));
 			
 			image_get.gameObject.SetActive(true);
 			
@@ -72,6 +73,9 @@ public class Panel_Pop_GetImage : MonoBehaviour {
 	{  
 		WWW www = new WWW(_url); 		
 		yield return www;  
+		// A failed download keeps the default image and caches nothing.
+		if (!string.IsNullOrEmpty(www.error))
+			yield break;
 		
 		image_default.gameObject.SetActive(false);
 		image_get.gameObject.SetActive(true);	

@@ -103,10 +103,13 @@ public class Panel_ZhenCangList : MonoBehaviour
 
     /// <summary>
     /// Hands the finished file to the item that the entry's own downIndex points at. Only the list
-    /// whose flag is set receives it.
+    /// whose flag is set receives it; DownManager calls back for the last file asked for only.
     /// </summary>
     public void OnDownOneComplete()
     {
+        // A download left from a list that was switched for an empty one has no item here.
+        if (downIndex >= downFileList.Count)
+            return;
         Debug.Log("OnDownOneComplete " + downIndex + " downIndex " + downFileList[downIndex].downIndex + " downMaxIndex " + downMaxIndex);
         string fileName = string.Empty;
         // downFolder already starts with "/". For example, folder "/u/s" and name "n.jpg" give

@@ -2774,8 +2774,8 @@ public class ToolFunc : MonoBehaviour
 
         Sequence mSequence = DOTween.Sequence();
 
-        Tweener tween1 = rtF.DOLocalMoveY(rtF.position.y + 25, 0.50f, false);
-        Tweener tween2 = rtF.DOLocalMoveY(rtF.position.y + 50, 0.50f, false);
+        Tweener tween1 = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
+        Tweener tween2 = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
         Tweener tween3 = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
         Tweener tween4 = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
 
@@ -2796,8 +2796,8 @@ public class ToolFunc : MonoBehaviour
 
         Sequence mSequence = DOTween.Sequence();
 
-        Tweener tween1 = rtF.DOLocalMoveY(rtF.position.y + 25, 0.50f, false);
-        Tweener tween2 = rtF.DOLocalMoveY(rtF.position.y + 50, 0.50f, false);
+        Tweener tween1 = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
+        Tweener tween2 = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
         Tweener tween3 = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
         Tweener tween4 = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
 

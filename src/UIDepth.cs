@@ -33,8 +33,8 @@ public class UIDepth : MonoBehaviour {
 	}
 	//公有
 	public void setOreder(int _oreder){
-		// The order field is left unchanged, so a call made before Start runs is overwritten by
-		// Start.
+		// The order field keeps the new value, so Start applies the same order.
+		order = _oreder;
 		if(isUI){
 			Canvas c = GetComponent<Canvas> ();
 			if(c == null)

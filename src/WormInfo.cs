@@ -38,7 +38,7 @@ public class WormInfo : MonoBehaviour {
 			turnTargetTime -= Time.deltaTime;
 			if (turnTargetTime <= 0) {
 				turnTargetTime = 2;
-				targetPosition = CurTargetsPoint [Random.Range (0, CurTargetsPoint.Length - 1)].localPosition;
+				targetPosition = CurTargetsPoint [Random.Range (0, CurTargetsPoint.Length)].localPosition;
 			}
 			moveDirection = targetPosition - transform.localPosition;
 			// z is dropped so the heading stays in the UI plane.

@@ -73,6 +73,7 @@ namespace UnityEngine
         public void Apply() { }
         internal byte[] data = new byte[0];
         public byte[] EncodeToPNG() { return data; }
+        public bool LoadImage(byte[] bytes) { data = bytes; return true; }
     }
 
     public class Sprite : Object
