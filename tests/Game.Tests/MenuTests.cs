@@ -96,5 +96,11 @@ public class MenuTests
         Assert.Contains("InitPlayMovie 153", output);
         Assert.True(play.Saved.testPlayerSotryVideoData[1][0].isPlay);
         Assert.Contains("textGirlVideoTime1: 5:", output.Split("> show").Last());
+        // A girl whose stories have all been played has none to open.
+        play.EditSaved(d => d.testPlayerSotryVideoData[1].ForEach(v => { v.isPlay = true; v.unLockTime = 0; }));
+        output = play.Run(Play.Concat(new[] { "set Main.testGameType GAMETYPE_TEST_MOVE" }, Play.Login,
+            new[] { "wait 1", "call Panel_NewMainMenu.ClickYuJie", "wait 1" }));
+        Assert.Contains("Warning: 解锁时间未到，暂时无法观看！", output);
+        Assert.DoesNotContain("InitPlayMovie", output.Substring(output.IndexOf("ClickYuJie")));
     }
 }
