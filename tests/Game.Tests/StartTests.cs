@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class StartTests
@@ -31,6 +33,9 @@ public class StartTests
         Assert.Contains("[Panel_NewMainMenu]", shown);
         Assert.Contains("[Panel_Introduce]", shown);
         Assert.Contains("ShowIntroduce 0", output);
+        // A request's header carries its time in epoch milliseconds.
+        long sent = long.Parse(Regex.Match(output, "\"cmd\":2003,\"uid\":\\d+,\"time\":(\\d+)").Groups[1].Value);
+        Assert.InRange(sent, DateTimeOffset.UtcNow.AddMinutes(-5).ToUnixTimeMilliseconds(), DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
     }
 
     [Fact]
