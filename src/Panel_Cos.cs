@@ -435,9 +435,8 @@ public class Panel_Cos : MonoBehaviour {
 		UIState_DownLoad(1);
 		image_LoadProgress.gameObject.SetActive(true);
 		// downMaxIndex still holds the previous download's count here because it is recomputed
-		// below. With a count of 1 the divisor is zero, and 0/0 gives NaN in float math rather
-		// than an exception.
-		image_LoadProgress.fillAmount = downIndex * 1f / (downMaxIndex - 1);
+		// below. The divisor is at least 1, so a count of 1 gives 0 rather than NaN.
+		image_LoadProgress.fillAmount = downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1);
 		 
 		// 第一步，去除已下载的文件
 		newClothesDataList = UnExistIdleVideoList(newClothesDataList);
@@ -837,10 +836,10 @@ public class Panel_Cos : MonoBehaviour {
 	{
 		image_LoadProgress.gameObject.SetActive(true);
 		// Progress is measured in whole files, not bytes. With 5 files and downIndex 2 the fill is
-		// 2 / 4 = 0.5. With a single file the divisor is 0, so the fill becomes NaN.
-		image_LoadProgress.fillAmount = downIndex * 1f / (downMaxIndex - 1);
+		// 2 / 4 = 0.5. With a single file the divisor is 1, so the fill stays 0 until it is done.
+		image_LoadProgress.fillAmount = downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1);
 
-		img_downBar.fillAmount = downIndex * 1f / (downMaxIndex - 1);
+		img_downBar.fillAmount = downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1);
 	}
 
 	private void OnDownOneComplete()
@@ -848,10 +847,10 @@ public class Panel_Cos : MonoBehaviour {
 		// A download left behind by a switch to another outfit changes nothing.
 		if (!canDown)
 			return;
-		Debug.Log("文件：" + downFileList[downIndex].downFileName + "已下载完毕" + downIndex * 1f / (downMaxIndex - 1));
+		Debug.Log("文件：" + downFileList[downIndex].downFileName + "已下载完毕" + downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1));
 
-		Debug.Log("下载：" + (downIndex * 1f / (downMaxIndex - 1)).ToString("0%"));
-		image_LoadProgress.fillAmount = downIndex * 1f / (downMaxIndex - 1);
+		Debug.Log("下载：" + (downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1)).ToString("0%"));
+		image_LoadProgress.fillAmount = downIndex * 1f / System.Math.Max(downMaxIndex - 1, 1);
 
 		// Setting this flag is what lets Update start the next file. Without it the queue stalls
 		// on the current index.
