@@ -60,11 +60,14 @@ public class Panel_Pop_Package : MonoBehaviour
         img_loading.fillAmount = 0;
 
         NewPhotoInfo npi = ToolFunc.searchNewPhoto(int.Parse(giftData.icon));
-        // The package picture's file, which OnDownOneComplete loads.
-        downFile = new DownFile();
-        downFile.downUrl = Config.downLoadURL;
-        downFile.downFolder = "/" + npi.url;
-        downFile.downFileName = npi.name + ".png";
+        // The package picture's file, which OnDownOneComplete loads, where the photo table has the picture.
+        if (npi != null)
+        {
+            downFile = new DownFile();
+            downFile.downUrl = Config.downLoadURL;
+            downFile.downFolder = "/" + npi.url;
+            downFile.downFileName = npi.name + ".png";
+        }
 
         Debug.Log("giftData.id : " + giftData.id);
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,13 +24,21 @@ public class ShopTests
     public void RealMoneyPurchasesAnswerUnpaidAndGrantNothing()
     {
         var play = new Play();
-        string output = play.Run(Play.Concat(Play.Tutorial, OpenShop, new[] { "call Panel_Shop.PopShopLableButtonClick 1", "wait 1",
+        bool packageShown = false;
+        Func<string, Func<string, dynamic[]>, string> see = (command, scene) =>
+        {
+            if (command == "call Panel_Pop_Package.OnClick_Buy") packageShown = scene("Panel_Pop_Package")[0].panel_package.activeSelf;
+            return command;
+        };
+        string output = play.RunSeeing(see, Play.Concat(Play.Tutorial, OpenShop, new[] { "call Panel_Shop.PopShopLableButtonClick 1", "wait 1",
             "call Pfb_ShopTehui.OnClick_Buy", "wait 1", "call Panel_Shop.PopShopLableButtonClick 2", "wait 1", "call Pfb_ShopPackage.OnClick_Buy", "wait 1",
             "call Panel_Shop.PopShopLableButtonClick 3", "wait 1", "call Pfb_ShopCoin.OnClick_Buy", "wait 1",
             "call Panel_Shop.EveryDayGetClick", "wait 1", "show", "call Panel_Pop_Package.OnClick_Buy", "wait 1", "call Panel_Pop_Package.OnClick_Close", "wait 1", "show" }));
         Assert.Equal(4, output.Split("AndroidAPI.startPay: unpaid").Length - 1);
         string[] shows = output.Split("> show");
         Assert.Contains("text_title: Privilege pack", shows[1]);
+        Assert.True(packageShown);
+        Assert.DoesNotContain("\n! ", output);
         Assert.DoesNotContain("[Panel_Pop_Package]", shows[2]);
         PlayerData saved = play.Saved;
         Assert.Equal(100, (int)play.Character["money"]);
