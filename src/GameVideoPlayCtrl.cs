@@ -33,7 +33,6 @@ public class GameVideoPlayCtrl : MonoBehaviour {
     {
         isDownMovie = false;
         packagePath = _packagePath;
-        string mp4 = videoName;
         string path = "/" + videoURL + "/" + videoStage;
         // Null arguments keep the callbacks from the previous call.
         if (_onMovieComplete != null)
@@ -51,7 +50,7 @@ public class GameVideoPlayCtrl : MonoBehaviour {
             //初始化
             Debug.Log("开始播放点击");
             saveFolder = Application.streamingAssetsPath + path;
-            savePath_Movie = Application.streamingAssetsPath + path + "/" + mp4 + ".mp4";
+            savePath_Movie = Application.streamingAssetsPath + path + "/" + videoName + ".mp4";
             loadPath_Movie = videoURL + "/" + videoStage + "/" + videoName + ".mp4";
             // Packaged clips skip downloading and load on the next Update.
             if (packagePath)
@@ -61,7 +60,7 @@ public class GameVideoPlayCtrl : MonoBehaviour {
             else
             {
                 isDownMovie = false;
-                StartDownload2(Config.downLoadURL + path + "/" + mp4 + ".mp4", saveFolder, savePath_Movie);
+                StartDownload2(Config.downLoadURL + path + "/" + videoName + ".mp4", saveFolder, savePath_Movie);
             }
         }
         else if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -70,16 +69,16 @@ public class GameVideoPlayCtrl : MonoBehaviour {
             {
                 isDownMovie = true;
                 saveFolder = Application.streamingAssetsPath + path;
-                savePath_Movie = videoURL + "/" + videoStage + "/" + mp4 + ".mp4";
+                savePath_Movie = videoURL + "/" + videoStage + "/" + videoName + ".mp4";
                 loadPath_Movie = savePath_Movie;
             }
             else
             {
                 isDownMovie = false;
                 saveFolder = Application.persistentDataPath + path;
-                savePath_Movie = Application.persistentDataPath + path + "/" + mp4 + ".mp4";
+                savePath_Movie = Application.persistentDataPath + path + "/" + videoName + ".mp4";
                 loadPath_Movie = "file://" + savePath_Movie;
-                StartDownload2(Config.downLoadURL + path + "/" + mp4 + ".mp4", saveFolder, savePath_Movie);
+                StartDownload2(Config.downLoadURL + path + "/" + videoName + ".mp4", saveFolder, savePath_Movie);
             }
         }
     }

@@ -162,7 +162,7 @@ public class Main : MonoBehaviour
         uaa.stage = "Stage0";
         uaa.name = "0start";
         setProcess(100);
-        ShowPanelMovie(uaa, 0);
+        ShowPanelMovie(uaa, Panel_Movie.MOVIE_TYPE_0);
         // The splash is hidden only after the title movie panel is active, so the player never
         // sees an empty frame.
         CommnSdk.instance.hideSplash();
@@ -1365,7 +1365,7 @@ public class Main : MonoBehaviour
         if (nsvi != null)
         {
             Debug.Log("video OnClickYes " + curVideoName + " " + nsvi.name);
-            ShowPanelMovie(nsvi, 1);
+            ShowPanelMovie(nsvi, Panel_Movie.MOVIE_TYPE_1);
             CommnSdk.instance.setPlayerProcess(nsvi.girlId);
         }
     }    

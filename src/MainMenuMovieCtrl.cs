@@ -47,7 +47,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
 	/// <summary>
 	/// Only states 0, 2, 3 and 4 are handled in Update; any other value leaves the controller idle.
 	/// </summary>
-	public int playMovieState = 0;
+	public int playMovieState = PM_STATE_0;
 	/// <summary>
 	/// Frame counter in loop-test mode so a segment jump is not taken in the first frames after a
 	/// seek.
@@ -82,7 +82,6 @@ public class MainMenuMovieCtrl : MonoBehaviour {
         // completes.
         isDownMovie = false;
         packagePath = _packagePath;
-        string picName = videoName;
         string url = "/" + videoURL + "/"+ videoStage;
 	    if (_onMovieComplete != null) {
 			onMovieComplete = _onMovieComplete;
@@ -92,7 +91,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
 			onMovieEnd = _onMovieEnd;
 		}
 		// Resets the state machine so the new clip goes through load and autoplay again.
-		playMovieState = 0;
+		playMovieState = PM_STATE_0;
         Debug.Log("MainMenuMovieCtrl Application.platform:" + Application.platform);
         // In the editor, packaged clips load by their relative path, and other clips are fetched
         // into StreamingAssets.
@@ -100,14 +99,14 @@ public class MainMenuMovieCtrl : MonoBehaviour {
         {
             Debug.Log("osx暂停");
             saveFolder = Application.streamingAssetsPath + url;
-            savePath_Movie = Application.streamingAssetsPath + url + "/" + picName + ".mp4";
+            savePath_Movie = Application.streamingAssetsPath + url + "/" + videoName + ".mp4";
             loadPath_Movie = videoURL + "/" + videoStage + "/" + videoName + ".mp4";
             if (packagePath)
             {
                 Debug.Log("开始播放");
                 isDownMovie = true;
                 saveFolder = Application.streamingAssetsPath  + url;
-                savePath_Movie = videoURL + "/" + videoStage + "/" + picName + ".mp4";
+                savePath_Movie = videoURL + "/" + videoStage + "/" + videoName + ".mp4";
                 loadPath_Movie =  savePath_Movie;
                 Debug.Log("loadPath_Movie " + loadPath_Movie);
             }
@@ -115,7 +114,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             {
                 isDownMovie = false;
                 Debug.LogError(Config.downLoadURL + "////////-----Config.downLoadURL");
-                StartDownload1 ( string.Empty +Config.downLoadURL + url + "/" + picName + ".mp4", saveFolder, savePath_Movie);
+                StartDownload1 (Config.downLoadURL + url + "/" + videoName + ".mp4", saveFolder, savePath_Movie);
 
             }
         }
@@ -124,9 +123,9 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             if (_packagePath) {
 				isDownMovie = true;
                 saveFolder = Application.streamingAssetsPath  + url;
-                savePath_Movie = videoURL + "/" + videoStage + "/" + picName + ".mp4";
-                Debug.Log("android path:" + Application.persistentDataPath + url + "/" + picName + ".mp4");
-                string tmp =Application.persistentDataPath + url + "/" + picName +  ".mp4";
+                savePath_Movie = videoURL + "/" + videoStage + "/" + videoName + ".mp4";
+                Debug.Log("android path:" + Application.persistentDataPath + url + "/" + videoName + ".mp4");
+                string tmp =Application.persistentDataPath + url + "/" + videoName +  ".mp4";
                 if (System.IO.File.Exists(tmp)) {
                     loadPath_Movie = "file://" + tmp;
                 }
@@ -139,14 +138,14 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             } else {
                 isDownMovie = false;
                 saveFolder = Application.persistentDataPath + url;
-                savePath_Movie = Application.persistentDataPath + url + "/" + picName + ".mp4";
+                savePath_Movie = Application.persistentDataPath + url + "/" + videoName + ".mp4";
                 loadPath_Movie = "file://" + savePath_Movie;
                 // A file already downloaded earlier is reused, so each clip is fetched at most
                 // once per device.
                 if (System.IO.File.Exists(savePath_Movie)) {
                     isDownMovie = true;
                 } else {
-                    StartDownload1 (string.Empty + Config.downLoadURL + url + "/" + picName + ".mp4", saveFolder,
+                    StartDownload1 (Config.downLoadURL + url + "/" + videoName + ".mp4", saveFolder,
                         savePath_Movie);
                 }
             }
@@ -171,14 +170,14 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             isDownMovie = true;
             return;
         }
-        _DownloadHandler downloadHander = DownlaodFile._Instance.StartDownload(uri, saveFile);
+        _DownloadHandler downloadHandler = DownlaodFile._Instance.StartDownload(uri, saveFile);
 	    // With no handler, isDownMovie stays false and Update keeps waiting in state 0.
-	    if (downloadHander == null) {
+	    if (downloadHandler == null) {
             return;
 	    }
-	    downloadHander.RegisteProgressBack(Progress1);
-	    downloadHander.RegisteReceiveTotalLengthBack(Total);
-	    downloadHander.RegisteCompleteBack(Complete);
+	    downloadHandler.RegisteProgressBack(Progress1);
+	    downloadHandler.RegisteReceiveTotalLengthBack(Total);
+	    downloadHandler.RegisteCompleteBack(Complete);
     }
 
     private void Complete (string path) {
@@ -231,7 +230,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
                    videoIndex =  UnityEngine.Random.Range(0, videoNum);
                    curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].ideo_begin[videoIndex];
                     curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].ideo_end[videoIndex];                   
-                    nextVideoType = 0;
+                    nextVideoType = TYPE_IDLE;
                     Debug.Log("=== change next time:" + mmt.GetSeekPosition() / 1000 + " SeekBarValue" + mmt.GetSeekBarValue() + " videoIndex:" + videoIndex + " begin:" + curActionTime[0] + " end:" + curActionTime[1]+" state:"+mmt.GetCurrentState());
                     // The seek bar takes a fraction of the total length, e.g. begin 12 with
                     // allTime 60 seeks to 0.2.
@@ -305,8 +304,8 @@ public class MainMenuMovieCtrl : MonoBehaviour {
         curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].ideo_begin[videoIndex];
         curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].ideo_end[videoIndex];
         nextVideoIndex = -1;
-        videoType = 0;
-        nextVideoType = 0;
+        videoType = TYPE_IDLE;
+        nextVideoType = TYPE_IDLE;
     }
     /// <summary>
     /// Filters the idle table to rows matching both the current girl and the current outfit; an

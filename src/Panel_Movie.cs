@@ -153,7 +153,7 @@ public class Panel_Movie : MonoBehaviour {
 				pfb_playMovie.ResumeMovie();
 				// State 3 is the playing state checked by OnClick_StopMov; setting it here lets
 				// the pause button work again after resuming.
-				pfb_playMovie.playMovieState = 3;
+				pfb_playMovie.playMovieState = Pfb_PlayMovie.PM_STATE_3;
 			}
 		}else{
 			WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_0, header.desc);
@@ -352,7 +352,7 @@ public class Panel_Movie : MonoBehaviour {
 	{
 		obj_panelClick.SetActive(false);
 		pfb_playMovie.ResumeMovie();
-		pfb_playMovie.playMovieState = 3;
+		pfb_playMovie.playMovieState = Pfb_PlayMovie.PM_STATE_3;
 	}
 
 	void CloseAllDialog ()
@@ -443,7 +443,7 @@ public class Panel_Movie : MonoBehaviour {
 
 			if(Main.instance.testGameType == Main.GameType.GAMETYPE_TEST_MOVE){
 				for(int i = 0; i < PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId].Count; i++){
-					Debug.Log(string.Empty + PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].storyVideoName + " " + videoInfo.name);
+					Debug.Log(PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].storyVideoName + " " + videoInfo.name);
 					if(PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].storyVideoName.Equals(videoInfo.name)){
 						// The last entry in the list has no successor, so it is left unplayed and
 						// given its own unlock time instead of unlocking i + 1.
@@ -455,8 +455,8 @@ public class Panel_Movie : MonoBehaviour {
 							PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i + 1].unLockTime = DateTimeUtils.ConvertDataTimeLong(DateTimeUtils.instance.getCurrentDateTime().AddMinutes(Main.MOVIETIME));
 							Debug.Log("save video :" + PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].videoIndex);
 							Dictionary<string, object> curTestDate = new Dictionary<string, object>();
-							curTestDate.Add("time", string.Empty + DateTimeUtils.instance.getCurrentDateTime().ToString());
-							curTestDate.Add("videoName", string.Empty + PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].storyVideoName);
+							curTestDate.Add("time", DateTimeUtils.instance.getCurrentDateTime().ToString());
+							curTestDate.Add("videoName", PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].storyVideoName);
 						}else{
 							PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].isPlay = false;
 							PlayerManager.Instance.playerData.testPlayerSotryVideoData[videoInfo.girlId][i].unLockTime = DateTimeUtils.ConvertDataTimeLong(DateTimeUtils.instance.getCurrentDateTime().AddMinutes(Main.MOVIETIME));
@@ -479,7 +479,7 @@ public class Panel_Movie : MonoBehaviour {
 					if(!videoInfo.nextName.Equals("-1")){
 						Debug.Log("有后续视频！" + videoInfo.nextName);
 						NewStoryVideoInfo nextVideo = ToolFunc.searchStoryVideoIndex(int.Parse(videoInfo.nextName));
-						Debug.Log(string.Empty + nextVideo.dialog);
+						Debug.Log(nextVideo.dialog);
 						// A chained video reuses this panel through Init and returns so none of
 						// the end-of-story saving below runs.
 						Init(nextVideo, MOVIE_TYPE_1);

@@ -31,9 +31,9 @@ public class Panel_MovieList : MonoBehaviour {
     private Pfb_Movie_Thumbnail[] go_movie_item1;
     private Pfb_Movie_Thumbnail[] go_movie_item2;
 
-    List<PlayerVideoItemData> playerVoideoItemDataGirl0 = new List<PlayerVideoItemData>();
-    List<PlayerVideoItemData> playerVoideoItemDataGirl1 = new List<PlayerVideoItemData>();
-    List<PlayerVideoItemData> playerVoideoItemDataGirl2 = new List<PlayerVideoItemData>();
+    List<PlayerVideoItemData> playerVideoItemDataGirl0 = new List<PlayerVideoItemData>();
+    List<PlayerVideoItemData> playerVideoItemDataGirl1 = new List<PlayerVideoItemData>();
+    List<PlayerVideoItemData> playerVideoItemDataGirl2 = new List<PlayerVideoItemData>();
 
     public List<DownFile> downFileList0;
     public int downIndex0 = 0;
@@ -105,7 +105,7 @@ public class Panel_MovieList : MonoBehaviour {
     {
         isOpen = true;
         Image_Bg.transform.position = StartPosition.position;
-        DG.Tweening.Tweener tIntro = Image_Bg.transform.DOMove(EndPosition.transform.position, Config.GameInitTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(()=> {
+        Image_Bg.transform.DOMove(EndPosition.transform.position, Config.GameInitTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(()=> {
 
         });
         InitMovieList(0);
@@ -121,7 +121,7 @@ public class Panel_MovieList : MonoBehaviour {
     {
         onHideComplete = ohc;
         Image_Bg.transform.position = EndPosition.position;
-        DG.Tweening.Tweener tIntro = Image_Bg.transform.DOMove(StartPosition.transform.position, Config.GameHideTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(() => {
+        Image_Bg.transform.DOMove(StartPosition.transform.position, Config.GameHideTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(() => {
             this.gameObject.SetActive(false);
             isOpen = false;
 
@@ -138,7 +138,7 @@ public class Panel_MovieList : MonoBehaviour {
     {
         SoundManager.instance.PlayNewAUD(1);
         Image_Bg.transform.position = EndPosition.position;
-        DG.Tweening.Tweener tIntro = Image_Bg.transform.DOMove(StartPosition.transform.position, Config.GameHideTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(() => {
+        Image_Bg.transform.DOMove(StartPosition.transform.position, Config.GameHideTime).SetUpdate(true).SetEase(DG.Tweening.Ease.OutCubic).OnStepComplete(() => {
             this.gameObject.SetActive(false);
             isOpen = false;
 
@@ -153,7 +153,7 @@ public class Panel_MovieList : MonoBehaviour {
     /// </summary>
     public void InitMovieList(int girlId)
     {
-        List<PlayerVideoItemData> playerVoideoItemData = PlayerManager.Instance.playerData.playerVideo;
+        List<PlayerVideoItemData> playerVideoItemData = PlayerManager.Instance.playerData.playerVideo;
 
         if (girlId == 0)
         {
@@ -166,10 +166,10 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie2.gameObject.SetActive(false);
 
             List<PlayerVideoItemData> targetGirl0 = new List<PlayerVideoItemData>();
-            for (int i = 0; i < playerVoideoItemData.Count; i++)
+            for (int i = 0; i < playerVideoItemData.Count; i++)
             {
-                if (playerVoideoItemData[i].girlID == 0)
-                    targetGirl0.Add(playerVoideoItemData[i]);
+                if (playerVideoItemData[i].girlID == 0)
+                    targetGirl0.Add(playerVideoItemData[i]);
             }
             // With no videos the empty-list text is shown, and the grid and cached list are left
             // as they were.
@@ -182,14 +182,14 @@ public class Panel_MovieList : MonoBehaviour {
                 text0.gameObject.SetActive(false);
 
                 //判断下是否和现在的一样，如果是，就直接显示，不用刷新，直接跳过
-                if (ToolFunc.EqualList(playerVoideoItemDataGirl0, targetGirl0))
+                if (ToolFunc.EqualList(playerVideoItemDataGirl0, targetGirl0))
                 {
                     ToolFunc.staticSR = sr_movie0;
                     return;
                 }
                 // The cached list is replaced before the rebuild, so the next call with the same
                 // data takes the early return.
-                playerVoideoItemDataGirl0 = targetGirl0;
+                playerVideoItemDataGirl0 = targetGirl0;
                 
 
                 downFileList0 = new List<DownFile>();
@@ -220,10 +220,10 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie2.gameObject.SetActive(false);
 
             List<PlayerVideoItemData> targetGirl1 = new List<PlayerVideoItemData>();
-            for (int i = 0; i < playerVoideoItemData.Count; i++)
+            for (int i = 0; i < playerVideoItemData.Count; i++)
             {
-                if (playerVoideoItemData[i].girlID == 1)
-                    targetGirl1.Add(playerVoideoItemData[i]);
+                if (playerVideoItemData[i].girlID == 1)
+                    targetGirl1.Add(playerVideoItemData[i]);
             }
             if (targetGirl1.Count == 0)
             {
@@ -234,12 +234,12 @@ public class Panel_MovieList : MonoBehaviour {
                 text1.gameObject.SetActive(false);
 
                 //判断下是否和现在的一样，如果是，就直接显示，不用刷新，直接跳过
-                if (ToolFunc.EqualList(playerVoideoItemDataGirl1, targetGirl1))
+                if (ToolFunc.EqualList(playerVideoItemDataGirl1, targetGirl1))
                 {
                     ToolFunc.staticSR = sr_movie1;
                     return;
                 }
-                playerVoideoItemDataGirl1 = targetGirl1;
+                playerVideoItemDataGirl1 = targetGirl1;
 
                 downFileList1 = new List<DownFile>();
                 downIndex1 = 0;
@@ -263,10 +263,10 @@ public class Panel_MovieList : MonoBehaviour {
             sr_movie2.gameObject.SetActive(true);
 
             List<PlayerVideoItemData> targetGirl2 = new List<PlayerVideoItemData>();
-            for (int i = 0; i < playerVoideoItemData.Count; i++)
+            for (int i = 0; i < playerVideoItemData.Count; i++)
             {
-                if (playerVoideoItemData[i].girlID == 2)
-                    targetGirl2.Add(playerVoideoItemData[i]);
+                if (playerVideoItemData[i].girlID == 2)
+                    targetGirl2.Add(playerVideoItemData[i]);
             }
             if (targetGirl2.Count == 0)
             {
@@ -277,12 +277,12 @@ public class Panel_MovieList : MonoBehaviour {
                 text2.gameObject.SetActive(false);
 
                 //判断下是否和现在的一样，如果是，就直接显示，不用刷新，直接跳过
-                if (ToolFunc.EqualList(playerVoideoItemDataGirl2, targetGirl2))
+                if (ToolFunc.EqualList(playerVideoItemDataGirl2, targetGirl2))
                 {
                     ToolFunc.staticSR = sr_movie2;
                     return;
                 }
-                playerVoideoItemDataGirl2 = targetGirl2;
+                playerVideoItemDataGirl2 = targetGirl2;
 
                 downFileList2 = new List<DownFile>();
                 downIndex2 = 0;
@@ -316,8 +316,7 @@ public class Panel_MovieList : MonoBehaviour {
         //当前下载完成了
         Debug.Log("OnDownOneComplete0 " + downIndex0 + " downMaxIndex " + downMaxIndex0);
 
-        string iconPath = string.Empty;
-        iconPath = Application.persistentDataPath + downFileList0[downIndex0].downFolder + "/" + downFileList0[downIndex0].downFileName;
+        string iconPath = Application.persistentDataPath + downFileList0[downIndex0].downFolder + "/" + downFileList0[downIndex0].downFileName;
         go_movie_item0[downFileList0[downIndex0].downIndex].SetImage(iconPath);
 
     }
@@ -326,8 +325,7 @@ public class Panel_MovieList : MonoBehaviour {
         //当前下载完成了
         Debug.Log("OnDownOneComplete1 " + downIndex1 + " downMaxIndex " + downMaxIndex1);
 
-        string iconPath = string.Empty;
-        iconPath = Application.persistentDataPath + downFileList1[downIndex1].downFolder + "/" + downFileList1[downIndex1].downFileName;
+        string iconPath = Application.persistentDataPath + downFileList1[downIndex1].downFolder + "/" + downFileList1[downIndex1].downFileName;
         go_movie_item1[downFileList1[downIndex1].downIndex].SetImage(iconPath);
 
     }
@@ -336,8 +334,7 @@ public class Panel_MovieList : MonoBehaviour {
         //当前下载完成了
         Debug.Log("OnDownOneComplete2 " + downIndex2 + " downMaxIndex " + downMaxIndex2);
 
-        string iconPath = string.Empty;
-        iconPath = Application.persistentDataPath + downFileList2[downIndex2].downFolder + "/" + downFileList2[downIndex2].downFileName;
+        string iconPath = Application.persistentDataPath + downFileList2[downIndex2].downFolder + "/" + downFileList2[downIndex2].downFileName;
         go_movie_item2[downFileList2[downIndex2].downIndex].SetImage(iconPath);
 
     }

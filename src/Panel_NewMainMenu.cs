@@ -191,7 +191,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             if (girlVideoCanPlay[0])
             {
                 video = ToolFunc.searchStoryVideoName(girlVideoData[0].videoIndex);
-                Main.instance.ShowPanelMovie(video, 1);
+                Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
                 this.gameObject.SetActive(false);
             }
@@ -212,7 +212,7 @@ public class Panel_NewMainMenu : MonoBehaviour
         if (girlVideoCanPlay[1])
             {
                 video = ToolFunc.searchStoryVideoName(girlVideoData[1].videoIndex);
-                Main.instance.ShowPanelMovie(video, 1);
+                Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
                 this.gameObject.SetActive(false);
             }
@@ -230,7 +230,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             if (girlVideoCanPlay[2])
             {
                 video = ToolFunc.searchStoryVideoName(girlVideoData[2].videoIndex);
-                Main.instance.ShowPanelMovie(video, 1);
+                Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
                 this.gameObject.SetActive(false);
             }
@@ -715,13 +715,13 @@ public class Panel_NewMainMenu : MonoBehaviour
                     obj_time[i].gameObject.SetActive(true);
                     btn_testGirlVideo[i].gameObject.SetActive(false);
                     //按照距离上次解锁时间计算倒计时
-                    System.DateTime testTime1 = DateTimeUtils.instance.getCurrentDateTime();
-                     System.DateTime testTime2 = DateTimeUtils.ConvertLongDateTime(girlVideoData[i].unLockTime);
-                    System.TimeSpan testTime3 = testTime2 - testTime1;
+                    System.DateTime now = DateTimeUtils.instance.getCurrentDateTime();
+                     System.DateTime unlockTime = DateTimeUtils.ConvertLongDateTime(girlVideoData[i].unLockTime);
+                    System.TimeSpan timeLeft = unlockTime - now;
                     // Minutes and Seconds are not zero-padded, so 3 min 5 s shows as "3:5".
-                    textGirlVideoTime[i].text = "" + testTime3.Minutes + ":" + testTime3.Seconds;
+                    textGirlVideoTime[i].text = "" + timeLeft.Minutes + ":" + timeLeft.Seconds;
                     //UI进度条展示
-                    float _value = (float)(((Main.MOVIETIME * 60) - (((testTime3.Minutes * 60) + testTime3.Seconds) * 1)) / (Main.MOVIETIME * 60));
+                    float _value = (float)(((Main.MOVIETIME * 60) - (((timeLeft.Minutes * 60) + timeLeft.Seconds) * 1)) / (Main.MOVIETIME * 60));
                     imgBarTop[i].fillAmount = _value;
                 }
                 else if (girlVideoData[i].storyVideoName != null)

@@ -31,14 +31,14 @@ public class Panel_NewMovieList : MonoBehaviour
             {
                 textGirlVideoTime[i].gameObject.SetActive(true);
                 //按照距离上次解锁时间计算倒计时
-                System.DateTime testTime1 = DateTimeUtils.instance.getCurrentDateTime();
-                System.DateTime testTime2 = DateTimeUtils.ConvertLongDateTime(girlVideoData[i].unLockTime);
-                System.TimeSpan testTime3 = testTime2 - testTime1;
+                System.DateTime now = DateTimeUtils.instance.getCurrentDateTime();
+                System.DateTime unlockTime = DateTimeUtils.ConvertLongDateTime(girlVideoData[i].unLockTime);
+                System.TimeSpan timeLeft = unlockTime - now;
                 // Countdown drops hours and pads no zeros; the bar below truncates to 0 if
                 // Main.MOVIETIME is an int, as in the main menu.
-                textGirlVideoTime[i].text = "解锁时间" + testTime3.Minutes + ":" + testTime3.Seconds;
+                textGirlVideoTime[i].text = "解锁时间" + timeLeft.Minutes + ":" + timeLeft.Seconds;
                 //UI进度条展示
-                float _value = (float)(((Main.MOVIETIME * 60) - (((testTime3.Minutes * 60) + testTime3.Seconds) * 1)) / (Main.MOVIETIME * 60));
+                float _value = (float)(((Main.MOVIETIME * 60) - (((timeLeft.Minutes * 60) + timeLeft.Seconds) * 1)) / (Main.MOVIETIME * 60));
                 imgBarTop[i].fillAmount = _value;
 
             }
@@ -115,7 +115,7 @@ public class Panel_NewMovieList : MonoBehaviour
         if (girlVideoCanPlay[0])
         {
             video = ToolFunc.searchStoryVideoName(girlVideoData[0].videoIndex);
-            Main.instance.ShowPanelMovie(video, 1);
+            Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
             this.gameObject.SetActive(false);
         }
@@ -136,7 +136,7 @@ public class Panel_NewMovieList : MonoBehaviour
         if (girlVideoCanPlay[1])
         {
             video = ToolFunc.searchStoryVideoName(girlVideoData[1].videoIndex);
-            Main.instance.ShowPanelMovie(video, 1);
+            Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
             this.gameObject.SetActive(false);
         }
@@ -154,7 +154,7 @@ public class Panel_NewMovieList : MonoBehaviour
         if (girlVideoCanPlay[2])
         {
             video = ToolFunc.searchStoryVideoName(girlVideoData[2].videoIndex);
-            Main.instance.ShowPanelMovie(video, 1);
+            Main.instance.ShowPanelMovie(video, Panel_Movie.MOVIE_TYPE_1);
 
             this.gameObject.SetActive(false);
         }

@@ -33,7 +33,7 @@ public class Pfb_Movie_Thumbnail : MonoBehaviour {
 		playerVideo = _playerData;
 		VideoData = _videoData;
 		index = _index;
-		text_movieName.text = string.Empty + VideoData.title;
+		text_movieName.text = VideoData.title;
 		text_moviePrice.text = string.Empty + VideoData.price;
 		if (playerVideo.State == 0 || playerVideo.State == 1) {
 			img_icon.material = myMaterial;
@@ -82,7 +82,7 @@ public class Pfb_Movie_Thumbnail : MonoBehaviour {
 		}
 		Debug.Log ("OnClick_Play " + VideoData.name );
 		Main.instance.panel_movieList.gameObject.SetActive (false);
-		Main.instance.ShowPanelMovie (VideoData, 3);
+		Main.instance.ShowPanelMovie (VideoData, Panel_Movie.MOVIE_TYPE_3);
 	}
 	public void OnClick_Buy(){
 		Debug.Log ("OnClick_Buy");
@@ -94,7 +94,7 @@ public class Pfb_Movie_Thumbnail : MonoBehaviour {
 			ChangePlayerVideoState (VideoData);
 			ToolFunc.RemoveAllChild (FX_Parent.transform);
 			float moneyFXLength = ToolFunc.ParticleSystemLength (FX_UnLock.transform);
-			GameObject fxGO = Instantiate (FX_UnLock) as GameObject;
+			GameObject fxGO = Instantiate (FX_UnLock);
 			fxGO.transform.parent = FX_Parent.transform;
 			fxGO.transform.localPosition = Vector3.zero;
 			fxGO.transform.localScale = Vector3.one;

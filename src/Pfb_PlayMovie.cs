@@ -158,7 +158,7 @@ public class Pfb_PlayMovie : MonoBehaviour {
 		}
 		Debug.Log ("InitPlayMovie " + name + " " + (onClick != null)+" "+(onMovieEnd!=null));
 		firstPlay = false;
-		playMovieState = 0;
+		playMovieState = PM_STATE_0;
 
 
 		if (Application.platform == RuntimePlatform.WindowsEditor 

@@ -115,7 +115,7 @@ public class Prefab_VideoScript : MonoBehaviour {
         _info.time = 0;
         _info.canPlay = false;
 
-        Main.instance.ShowPanelMovie(_info, 2);
+        Main.instance.ShowPanelMovie(_info, Panel_Movie.MOVIE_TYPE_2);
         Main.instance.panel_zhenCangList.gameObject.SetActive(false);
         Main.instance.panel_newMainMenu.gameObject.SetActive(false);
         Main.instance.obj_topBar.gameObject.SetActive(false);
