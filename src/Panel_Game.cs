@@ -71,9 +71,9 @@ public class Panel_Game : MonoBehaviour
     public Text textReward_J;
     public Text textReward_Coin;
     public Text textReward_Dice;
-    int staminaJReward = 180;
-    int staminaCReward = 50;
-    int staminaDReward = 600;
+    int moneyRewardJ = 180;
+    int moneyRewardC = 50;
+    int moneyRewardD = 600;
 
     public Text text_fly;
 
@@ -112,17 +112,17 @@ public class Panel_Game : MonoBehaviour
                 if (allGame[i].name == "猜拳")
                 {
                     staminaJ = allGame[i].stamina;
-                    staminaJReward = allGame[i].money;
+                    moneyRewardJ = allGame[i].money;
                 }
                 if (allGame[i].name == "猜硬币")
                 {
                     staminaC = allGame[i].stamina;
-                    staminaCReward = allGame[i].money;
+                    moneyRewardC = allGame[i].money;
                 }
                 if (allGame[i].name == "猜骰子")
                 {
                     staminaD = allGame[i].stamina;
-                    staminaDReward = allGame[i].money;
+                    moneyRewardD = allGame[i].money;
                 }
             }
         }
@@ -131,9 +131,9 @@ public class Panel_Game : MonoBehaviour
         text_needStamina_Coin.text = "-" + staminaC;
         text_needStamina_Dice.text = "-" + staminaD;
 
-        textReward_J.text = " 奖励金币：" + staminaJReward;
-        textReward_Coin.text = " 奖励金币：" + staminaCReward;
-        textReward_Dice.text = " 奖励金币：" + staminaDReward;
+        textReward_J.text = " 奖励金币：" + moneyRewardJ;
+        textReward_Coin.text = " 奖励金币：" + moneyRewardC;
+        textReward_Dice.text = " 奖励金币：" + moneyRewardD;
 
         text_fly.gameObject.SetActive(false);
     }
@@ -142,14 +142,14 @@ public class Panel_Game : MonoBehaviour
     {
         text_jingli.text = PlayerManager.Instance.playerData.stamina.ToString();
         text_jingliBg.text = PlayerManager.Instance.playerData.stamina.ToString();
-        Image_Jili.fillAmount = (float)PlayerManager.Instance.playerData.stamina * 1.0f / 100.0f;
+        Image_Jili.fillAmount = (float)PlayerManager.Instance.playerData.stamina / 100.0f;
     }
 
     public void StaminaUIUpdateWithFX()
     {
         text_jingli.text = PlayerManager.Instance.playerData.stamina.ToString();
         text_jingliBg.text = PlayerManager.Instance.playerData.stamina.ToString();
-        Image_Jili.fillAmount = (float)PlayerManager.Instance.playerData.stamina * 1.0f / 100.0f;
+        Image_Jili.fillAmount = (float)PlayerManager.Instance.playerData.stamina / 100.0f;
         SetFxPosition(Image_Jili);
     }
 
@@ -507,10 +507,10 @@ public class Panel_Game : MonoBehaviour
 
     void OnDownOneComplete_J()
     {
-        Debug.Log("文件：" + downFileList_JDSTBu[downIndex_JDSTBu].downFileName + "已下载完毕" + (float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1));
+        Debug.Log("文件：" + downFileList_JDSTBu[downIndex_JDSTBu].downFileName + "已下载完毕" + (float)downIndex_JDSTBu / ((float)downMaxIndex_JDSTBu - 1));
 
         // A list of one file is whole once that file is down.
-        float progress = downMaxIndex_JDSTBu > 1 ? (float)downIndex_JDSTBu * 1.0f / ((float)downMaxIndex_JDSTBu - 1) : 1;
+        float progress = downMaxIndex_JDSTBu > 1 ? (float)downIndex_JDSTBu / ((float)downMaxIndex_JDSTBu - 1) : 1;
         Image_j.fillAmount = progress;
         text_j.text = progress.ToString("0%");
 
@@ -531,7 +531,7 @@ public class Panel_Game : MonoBehaviour
 
 
         // A list of one file is whole once that file is down.
-        float progress = downMaxIndex_Coin > 1 ? (float)downIndex_Coin * 1.0f / ((float)downMaxIndex_Coin - 1) : 1;
+        float progress = downMaxIndex_Coin > 1 ? (float)downIndex_Coin / ((float)downMaxIndex_Coin - 1) : 1;
         Image_c.fillAmount = progress;
         text_c.text = progress.ToString("0%");
 
@@ -553,7 +553,7 @@ public class Panel_Game : MonoBehaviour
 
 
         // A list of one file is whole once that file is down.
-        float progress = downMaxIndex_Dice > 1 ? (float)downIndex_Dice * 1.0f / ((float)downMaxIndex_Dice - 1) : 1;
+        float progress = downMaxIndex_Dice > 1 ? (float)downIndex_Dice / ((float)downMaxIndex_Dice - 1) : 1;
         Image_d.fillAmount = progress;
         text_d.text = progress.ToString("0%");
 

@@ -107,7 +107,7 @@ public class Panel_TaskGame_CleanRoom : MonoBehaviour
                 else
                 {
                     text_Time.text = (int)timeSpend + "秒";
-                    slider_time.value = (float)timeSpend / (float)TIME_ALL;
+                    slider_time.value = timeSpend / TIME_ALL;
 
                     if (timeSpend <= 10)
                     {

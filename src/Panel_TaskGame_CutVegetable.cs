@@ -119,7 +119,7 @@ public class Panel_TaskGame_CutVegetable : MonoBehaviour
                 else
                 {
                     text_Time.text = (int)timeSpend + "秒";
-                    slider_Time.value = (float)timeSpend / (float)TIME_ALL;
+                    slider_Time.value = timeSpend / TIME_ALL;
 
                     if (timeSpend <= 10)
                     {

@@ -46,14 +46,14 @@ public class Prefab_CleanRoomItem : MonoBehaviour {
 		if (curCleanRoomItem.RightClick) {
 
 			// The parent is taken before Destroy; the effect hangs there so it outlives this item.
-			Transform par = this.gameObject.transform.parent;
+			Transform parent = this.gameObject.transform.parent;
 			Destroy(this.gameObject);
 
-			GameObject par2 = GameObject.Instantiate(FX);
-			par2.SetActive(true);
-			par2.transform.parent = par;
-			par2.transform.localPosition = new Vector3(0f,0f,0f);
-			par2.transform.localScale = new Vector3(1f,1f,1f);
+			GameObject effect = GameObject.Instantiate(FX);
+			effect.SetActive(true);
+			effect.transform.parent = parent;
+			effect.transform.localPosition = new Vector3(0f,0f,0f);
+			effect.transform.localScale = new Vector3(1f,1f,1f);
 
 			// The round is won once the last target is clicked. Any wrong click starts a new round
 			// with false at once.
