@@ -109,8 +109,7 @@ public class Panel_PhoneListening : MonoBehaviour {
 
 	//下载完毕
 	private void OnDownOneComplete(){
-		string _path = string.Empty;
-		_path = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
+		string _path = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
 		StartCoroutine(LoadSound(_path));
 	}
 

@@ -71,8 +71,7 @@ public class Panel_Photo : MonoBehaviour {
 	//下载完毕
 	public void  OnDownOneComplete(){
 		Debug.Log("OnDownOneComplete "+downIndex+" downMaxIndex "+downMaxIndex);
-		string _path = string.Empty;
-		_path = Application.persistentDataPath  + downFileList[downIndex].downFolder  + "/" + downFileList[downIndex].downFileName;
+		string _path = Application.persistentDataPath  + downFileList[downIndex].downFolder  + "/" + downFileList[downIndex].downFileName;
 		// The target item is looked up through the file's downIndex, which InitPhotoData set to
 		// the item's own position.
 		go_photo_item[downFileList[downIndex].downIndex].SetImage(_path);
@@ -127,7 +126,7 @@ public class Panel_Photo : MonoBehaviour {
 			for (int i = 0; i < go_photo_item.Length; i ++)
 			{
 			
-				GameObject _go = GameObject.Instantiate(this.pfb_photo_item) as GameObject;			
+				GameObject _go = GameObject.Instantiate(this.pfb_photo_item);			
 				go_photo_item[i] = _go.GetComponent<Pfb_Photo_Item>();			
 				ToolFunc.AddChild(_go.transform, this.tr_addPhoto);
 				_go.name = "Pfb_Photo_Item" + i;

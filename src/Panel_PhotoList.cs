@@ -69,8 +69,7 @@ public class Panel_PhotoList : MonoBehaviour {
 	//下载完毕
 	public void OnDownOneComplete(){
 		Debug.Log("OnDownOneComplete "+downIndex+" downMaxIndex "+downMaxIndex);
-		string _path = string.Empty;
-		_path = Application.persistentDataPath  + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName;
+		string _path = Application.persistentDataPath  + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName;
 		go_photoList_item[downFileList[downIndex].downIndex].SetImage(_path);
 	}
 
@@ -102,7 +101,7 @@ public class Panel_PhotoList : MonoBehaviour {
 			for (int i = 0; i < go_photoList_item.Length; i ++)
 			{
 			
-				GameObject _go = GameObject.Instantiate(this.pfb_photoList_item) as GameObject;			
+				GameObject _go = GameObject.Instantiate(this.pfb_photoList_item);			
 				go_photoList_item[i] = _go.GetComponent<Pfb_PhotoList_Item>();			
 				ToolFunc.AddChild(_go.transform, this.tr_addPhotoList);
 				_go.name = "Pfb_PhotoList_Item" + i;

@@ -81,10 +81,9 @@ public class Panel_ShowPhoto : MonoBehaviour
     /// </summary>
     void OnDownOneComplete()
     {
-        string str = string.Empty;
-        str = Application.persistentDataPath + _downFile.downFolder + "/" + _downFile.downFileName;
+        string photoPath = Application.persistentDataPath + _downFile.downFolder + "/" + _downFile.downFileName;
 
-        StartCoroutine(LoadIcon(str));
+        StartCoroutine(LoadIcon(photoPath));
     }
     private IEnumerator LoadIcon(string path)
     {

@@ -76,7 +76,7 @@ public class Panel_Sign : MonoBehaviour
 
             for (int i = 0; i < go_sign_item.Length; i++)
             {
-                GameObject pfb_go_sign_item = GameObject.Instantiate(pfb_sign_item) as GameObject;
+                GameObject pfb_go_sign_item = GameObject.Instantiate(pfb_sign_item);
                 go_sign_item[i] = pfb_go_sign_item.GetComponent<Pfb_Sign_Item>();
 
                 ToolFunc.AddChild(pfb_go_sign_item.transform, tr_addSignList.transform);

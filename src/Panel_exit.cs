@@ -6,11 +6,11 @@ public class Panel_exit : MonoBehaviour
     /// Set in Awake, so the most recently woken instance wins. Destroying it in cancel does not
     /// clear this field.
     /// </summary>
-    public static Panel_exit intsance;
+    public static Panel_exit instance;
 
     void Awake()
     {
-        intsance = this;
+        instance = this;
     }
 
     //我知道退出

@@ -29,7 +29,7 @@ public class Pfb_Friend_Item : MonoBehaviour {
 
 	PlayerFriendData playerData;
 
-	int _replayY;
+	int _replyY;
 
 	// Use this for initialization
 	void Start () {
@@ -63,17 +63,17 @@ public class Pfb_Friend_Item : MonoBehaviour {
 			rt_friendBg.anchoredPosition =  new Vector2 (rt_friendBg.anchoredPosition.x, -150f);
 		}
 
-		_replayY = 0;
+		_replyY = 0;
 		for (int i=0; i<friendData [0].Data.friendMap.Length; i++) {
-			AddFriendReply (friendData [friendData [0].Data.friendMap [i]].Data, _replayY);
-			_replayY -= 80;
+			AddFriendReply (friendData [friendData [0].Data.friendMap [i]].Data, _replyY);
+			_replyY -= 80;
 			if (friendData [friendData [0].Data.friendMap [i]].Data.friendMap != null) {
 				Debug.Log (string.Empty + friendData [friendData [0].Data.friendMap [i]].Data.friendMap [0]);
-				AddFriendReply (friendData [friendData [friendData [0].Data.friendMap [i]].Data.friendMap [0]].Data, _replayY);
-				_replayY -= 80;
+				AddFriendReply (friendData [friendData [friendData [0].Data.friendMap [i]].Data.friendMap [0]].Data, _replyY);
+				_replyY -= 80;
 			}
 		}
-		_replayY -= 160;
+		_replyY -= 160;
 
 		if (playerData.i_id == -1) {
 			btn_reply.gameObject.SetActive (true);
@@ -81,43 +81,43 @@ public class Pfb_Friend_Item : MonoBehaviour {
 		} else {
 			btn_reply.gameObject.SetActive (false);
 			text_info0_num.text = "（"+(friendData [0].Data.friendMap.Length+1)+"）";
-			AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Data, _replayY);
+			AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Data, _replyY);
 			// The girl's answer goes on the line below the player's reply.
-			_replayY -= 80;
+			_replyY -= 80;
 			if (!playerData.r) {
 				StartCoroutine (FriendReply ());
 			} else {
-				AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Nodes [0].Data, _replayY);
+				AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Nodes [0].Data, _replyY);
 			}
 		}
 		text_info1_num.text = "（"+friendData [0].Data.addExp+"）";
 		RectTransform rt = tf_friendReply.GetComponent<RectTransform> ();
 		var rt_x = rt.anchoredPosition.x;
-		var rt_y = _replayY / 2;
+		var rt_y = _replyY / 2;
 		Debug.Log ("_rtY " + rt_y);
 		rt.anchoredPosition = new Vector2 (rt_x,rt_y);
 
 		var rt_width = rt.sizeDelta.x;
-		var rt_height = -_replayY;
+		var rt_height = -_replyY;
 		rt.sizeDelta = new Vector2 (rt_width,rt_height);
 
 		rt = img_replyBg.GetComponent<RectTransform> ();
 		rt_width = rt.sizeDelta.x;
-		rt_height = -_replayY+80;
+		rt_height = -_replyY+80;
 		rt.sizeDelta = new Vector2 (rt_width,rt_height);
 
 		rt = img_Line.GetComponent<RectTransform> ();
 		rt_width = rt.sizeDelta.x;
 		if (hasImage) {
-			rt_height = -_replayY+300;
+			rt_height = -_replyY+300;
 		}else{
-			rt_height = -_replayY+100;
+			rt_height = -_replyY+100;
 		}
 		rt.sizeDelta = new Vector2 (rt_width,rt_height);
 		if (hasImage) {
-			itemH = -_replayY+500;
+			itemH = -_replyY+500;
 		}else{
-			itemH = -_replayY+300;
+			itemH = -_replyY+300;
 		}
 	}
 
@@ -126,7 +126,7 @@ public class Pfb_Friend_Item : MonoBehaviour {
 		long _smsReplyTime = 300000L - (_nowTime - playerData.l_time);
 		Debug.Log ("FriendReply " + friendData [friendData [1].Data.friendMap [playerData.i_id]].Nodes [0].Data.friendTextData + " _smsReplyTime " + (_smsReplyTime/1000));
 		yield return new  WaitForSeconds ((float)(_smsReplyTime/1000));
-		AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Nodes [0].Data, _replayY);
+		AddFriendReply (friendData [friendData [1].Data.friendMap [playerData.i_id]].Nodes [0].Data, _replyY);
 		playerData.r = true;
 		Messager.Instance.ChangePlayerInfo (PlayerManager.Instance.SelfInfo,new DelegateGameNetCallBack(OnSaveGirlReplay));
 	}
@@ -136,9 +136,8 @@ public class Pfb_Friend_Item : MonoBehaviour {
 
 	public void OnDownOneComplete(){
 		Debug.Log ("OnDownOneComplete ");
-		string shopPhotoUrl = string.Empty;
-		shopPhotoUrl = Application.persistentDataPath + downFile.downFolder + "/" + downFile.downFileName;
-		StartCoroutine (LoadResImage (shopPhotoUrl));
+		string photoPath = Application.persistentDataPath + downFile.downFolder + "/" + downFile.downFileName;
+		StartCoroutine (LoadResImage (photoPath));
 	}
 	IEnumerator LoadResImage (string _imgSavePath){
 		//创建文件读取流
@@ -156,21 +155,19 @@ public class Pfb_Friend_Item : MonoBehaviour {
 	}
 	void AddFriendReply(FriendDataItem _data,int _y){
 		if (_data.role0Index != 0 && _data.role0Index != 1 ) {
-			GameObject _go = GameObject.Instantiate (pfb_friendHead_Item) as GameObject;
+			GameObject _go = GameObject.Instantiate (pfb_friendHead_Item);
 			ToolFunc.AddChild (_go.transform, tf_addFriendHead);
 			Pfb_FriendHead pfbFH = _go.GetComponent <Pfb_FriendHead>();
 			pfbFH.InitData (_data.role0Index);
 		}
-		GameObject _go1 = GameObject.Instantiate (pfb_friendReply_Item) as GameObject;
+		GameObject _go1 = GameObject.Instantiate (pfb_friendReply_Item);
 		ToolFunc.AddChild (_go1.transform, tf_friendReply);
 		Pfb_FriendReply_Item pfbFR = _go1.GetComponent <Pfb_FriendReply_Item>();
 		RectTransform rt = pfbFR.GetComponent<RectTransform> ();
-		var rt_x = rt.anchoredPosition.x;
-		var rt_y = _y;
-		rt.anchoredPosition = new Vector2 (rt_x,rt_y);
-			pfbFR.InitData (_data.role0Index,SetFirendReply(_data));
+		rt.anchoredPosition = new Vector2 (rt.anchoredPosition.x,_y);
+			pfbFR.InitData (_data.role0Index,GetFriendReply(_data));
 	}
-	string SetFirendReply(FriendDataItem _data){
+	string GetFriendReply(FriendDataItem _data){
 		string _s = string.Empty;
 		Debug.Log (string.Empty + _data.role0Index + " " + _data.role1Index);
 		if (_data.role0Index == 1) {
@@ -223,8 +220,8 @@ public class Pfb_Friend_Item : MonoBehaviour {
 			if (changePlayerInfoResp.data == 0) {
 				DateTimeUtils.instance.initDefaultDateTime (header.time);
 				SoundManager.instance.PlayNewAUD (5,false);
-				AddFriendReply (friendData [friendData [1].Data.friendMap [chooseIndex]].Data, _replayY);
-				_replayY -= 80;
+				AddFriendReply (friendData [friendData [1].Data.friendMap [chooseIndex]].Data, _replyY);
+				_replyY -= 80;
 				text_info0_num.text = "（"+(friendData [0].Data.friendMap.Length+1)+"）";
 				StartCoroutine (FriendReply ());
 			}

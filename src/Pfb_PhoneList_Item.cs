@@ -49,9 +49,8 @@ public class Pfb_PhoneList_Item : MonoBehaviour {
 	}
 
 	public void OnDownOneComplete(){
-		string shopPhotoUrl = string.Empty;
-		shopPhotoUrl = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
-		StartCoroutine (LoadSound (shopPhotoUrl));
+		string soundPath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
+		StartCoroutine (LoadSound (soundPath));
 	}
 	IEnumerator LoadSound (string _savePath){
 		Debug.Log ("LoadSound " + _savePath);

@@ -63,8 +63,7 @@ public class Pfb_PhoneRecords_Item : MonoBehaviour {
 	}
 
 	public void OnDownOneComplete(){
-		string localFilePath = string.Empty;
-		localFilePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
+		string localFilePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
 		StartCoroutine (LoadSound (localFilePath));
 	}
 

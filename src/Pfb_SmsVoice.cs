@@ -52,8 +52,7 @@ public class Pfb_SmsVoice : MonoBehaviour {
 	}
 
 	void OnDownOneComplete(){
-		string savePath = "";
-		savePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
+		string savePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
 		StartCoroutine(LoadSound(savePath));
 	}
 	
