@@ -275,7 +275,7 @@ public class Panel_Cos : MonoBehaviour {
 					//显示解锁特效
 					ToolFunc.RemoveAllChild(FX_Parent.transform);
 					float length = ToolFunc.ParticleSystemLength(FX_UnLock.transform);
-					GameObject fx = Object.Instantiate(FX_UnLock) as GameObject;
+					GameObject fx = Object.Instantiate(FX_UnLock);
 					fx.transform.parent = FX_Parent.transform;
 					fx.transform.localPosition = Vector3.zero;
 					fx.transform.localScale = Vector3.one;
@@ -324,7 +324,7 @@ public class Panel_Cos : MonoBehaviour {
 					//显示解锁特效
 					ToolFunc.RemoveAllChild(FX_Parent.transform);
 					float length = ToolFunc.ParticleSystemLength(FX_UnLock.transform);
-					GameObject fx = Object.Instantiate(FX_UnLock) as GameObject;
+					GameObject fx = Object.Instantiate(FX_UnLock);
 					fx.transform.parent = FX_Parent.transform;
 					fx.transform.localPosition = Vector3.zero;
 					fx.transform.localScale = Vector3.one;
@@ -661,8 +661,7 @@ public class Panel_Cos : MonoBehaviour {
 	/// bool isExist = IsExistVideo ("aa_001", "/aa/inport");
 	/// </summary>
 	private bool IsExistVideo(string fileName, string _folder) {
-		string savePath = string.Empty;
-		savePath = Application.persistentDataPath + _folder + "/" + fileName + ".mp4";
+		string savePath = Application.persistentDataPath + _folder + "/" + fileName + ".mp4";
 		Debug.LogWarning("savePath:" + savePath);
 		textTiShi.text = "Android:" + savePath;
 		// Checks persistentDataPath + folder + "/" + name + ".mp4". For example, ("aa_001",

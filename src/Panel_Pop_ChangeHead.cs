@@ -69,7 +69,7 @@ public class Panel_Pop_ChangeHead : MonoBehaviour {
 			_rt.sizeDelta = new Vector2(_MW,_rtH);
 			for (int i = 0; i < go_item.Length; i ++)
 			{
-				GameObject _go = GameObject.Instantiate(this.pfb_item) as GameObject;	
+				GameObject _go = GameObject.Instantiate(this.pfb_item);	
 				_go.name = "Head"+i;
 				ToolFunc.AddChild(_go.transform, this.add_item);
 				

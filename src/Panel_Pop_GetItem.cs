@@ -83,7 +83,7 @@ public class Panel_Pop_GetItem : MonoBehaviour {
 			_rt.sizeDelta = new Vector2(_rtW,_rtH);
 			for (int i = 0; i < go_mailItem_item.Length; i ++)
 			{
-				GameObject _go = GameObject.Instantiate(this.pfb_mailItem_item) as GameObject;	
+				GameObject _go = GameObject.Instantiate(this.pfb_mailItem_item);	
 				go_mailItem_item[i] = _go.GetComponent<Pfb_GetItem>();	
 				
 				ToolFunc.AddChild(_go.transform, this.add_mailItem_item);

@@ -47,10 +47,10 @@ public class Panel_Pop_Package : MonoBehaviour
     {
         giftData = ToolFunc.searchNewGift(_packageIndex);
         instance = this;
-        ShowDonwPakcage();
+        ShowDownPackage();
     }
 
-    void ShowDonwPakcage()
+    void ShowDownPackage()
     {
         panel_loading.SetActive(true);
         panel_package.SetActive(false);
@@ -125,12 +125,11 @@ public class Panel_Pop_Package : MonoBehaviour
 
     public void OnDownOneComplete()
     {
-        string dataPath = string.Empty;
-        dataPath = Application.persistentDataPath + downFile.downFolder + "/" + downFile.downFileName;
-        StartCoroutine(LoadPakcageImage(dataPath));
+        string dataPath = Application.persistentDataPath + downFile.downFolder + "/" + downFile.downFileName;
+        StartCoroutine(LoadPackageImage(dataPath));
     }
 
-    IEnumerator LoadPakcageImage(string _imgSavePath)
+    IEnumerator LoadPackageImage(string _imgSavePath)
     {
         WWW www = new WWW("file://" + _imgSavePath);
 

@@ -193,7 +193,7 @@ public class Panel_Shop : MonoBehaviour {
 
             for (int i = 0; i < go_shopItem.Length; i++)
             {
-                GameObject pfb_go_shopItem = GameObject.Instantiate(pfb_shopItem) as GameObject;
+                GameObject pfb_go_shopItem = GameObject.Instantiate(pfb_shopItem);
                 go_shopItem[i] = pfb_go_shopItem.GetComponent<Pop_ShopItem>();
 
                 ToolFunc.AddChild(pfb_go_shopItem.transform, add_shopItem.transform);
@@ -232,7 +232,7 @@ public class Panel_Shop : MonoBehaviour {
 
             for (int i = 0; i < go_shopTehui.Length; i++)
             {
-                GameObject pfb_go_shopTehui = GameObject.Instantiate(pfb_shopTehui) as GameObject;
+                GameObject pfb_go_shopTehui = GameObject.Instantiate(pfb_shopTehui);
                 go_shopTehui[i] = pfb_go_shopTehui.GetComponent<Pfb_ShopTehui>();
 
                 ToolFunc.AddChild(pfb_go_shopTehui.transform, add_shopTehui.transform);
@@ -270,7 +270,7 @@ public class Panel_Shop : MonoBehaviour {
 
             for (int i = 0; i < go_shopPackage.Length; i++)
             {
-                GameObject pfb_go_shopPackage = GameObject.Instantiate(pfb_shopPackage) as GameObject;
+                GameObject pfb_go_shopPackage = GameObject.Instantiate(pfb_shopPackage);
                 go_shopPackage[i] = pfb_go_shopPackage.GetComponent<Pfb_ShopPackage>();
 
                 ToolFunc.AddChild(pfb_go_shopPackage.transform, add_shopPackage.transform);
@@ -310,7 +310,7 @@ public class Panel_Shop : MonoBehaviour {
 
             for (int i = 0; i < go_shopCoin.Length; i++)
             {
-                GameObject pfb_go_shopCoin = GameObject.Instantiate(pfb_shopCoin) as GameObject;
+                GameObject pfb_go_shopCoin = GameObject.Instantiate(pfb_shopCoin);
                 go_shopCoin[i] = pfb_go_shopCoin.GetComponent<Pfb_ShopCoin>();
 
                 ToolFunc.AddChild(pfb_go_shopCoin.transform, add_shopCoin.transform);

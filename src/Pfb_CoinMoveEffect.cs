@@ -43,8 +43,8 @@ public class Pfb_CoinMoveEffect : MonoBehaviour
         // Staggers coins by 0.2 s each. For example, index 3 waits 0.6 s.
         yield return new WaitForSeconds(_index * 0.2f);
         img_coin.gameObject.SetActive(true);
-        RectTransform _rtBegin = transform.GetComponent<RectTransform>();
-        _rtBegin.position = _pBegin;
+        RectTransform _rtCoin = transform.GetComponent<RectTransform>();
+        _rtCoin.position = _pBegin;
         // First hop goes to a point within ±0.3 world units of the start, with z forced to 0. It
         // takes 0.4 s, then the coin flies to the end in 1.1 s.
         float f_random = 0.3f;
@@ -54,10 +54,10 @@ public class Pfb_CoinMoveEffect : MonoBehaviour
         Vector3 _rtTmpEnd = new Vector3(_tmpX, _tmpY, 0);
         transform.GetComponent<Animator>().Rebind();
         // Stops earlier tweens on this transform so a reused coin does not carry an old path.
-        _rtBegin.DOKill();
-        _rtBegin.DOMove(_rtTmpEnd, 0.4f).OnStepComplete(delegate
+        _rtCoin.DOKill();
+        _rtCoin.DOMove(_rtTmpEnd, 0.4f).OnStepComplete(delegate
         {
-            _rtBegin.DOMove(_pEnd, 1.1f).OnStepComplete(delegate
+            _rtCoin.DOMove(_pEnd, 1.1f).OnStepComplete(delegate
             {
             });
         });

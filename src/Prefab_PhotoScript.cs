@@ -141,8 +141,7 @@ public class Prefab_PhotoScript : MonoBehaviour {
 
     void OnDownOneComplete()
     {
-        string tempPhotoPath = string.Empty;
-        tempPhotoPath = Application.persistentDataPath + _downFile.downFolder + "/" + _downFile.downFileName;
+        string tempPhotoPath = Application.persistentDataPath + _downFile.downFolder + "/" + _downFile.downFileName;
         StartCoroutine(LoadIcon(tempPhotoPath));
 
     }

@@ -209,8 +209,7 @@ public class Prefab_VoiceScript : MonoBehaviour {
 
     void OnDownOneComplete()
     {
-        string tempSavePath = string.Empty;
-        tempSavePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
+        string tempSavePath = Application.persistentDataPath + downSoundFile.downFolder + "/" + downSoundFile.downFileName;
 
         StartCoroutine(LoadSound(tempSavePath));
     }

@@ -32,19 +32,19 @@ public class UIDepth : MonoBehaviour {
 		return;
 	}
 	//公有
-	public void setOreder(int _oreder){
+	public void setOreder(int _order){
 		// The order field keeps the new value, so Start applies the same order.
-		order = _oreder;
+		order = _order;
 		if(isUI){
 			Canvas c = GetComponent<Canvas> ();
 			if(c == null)
 				c = gameObject.AddComponent<Canvas>();
 			c.overrideSorting = true;
-			c.sortingOrder = _oreder;
+			c.sortingOrder = _order;
 		}else{
 			Renderer[] rs = GetComponentsInChildren<Renderer>();
 			foreach(Renderer r in rs){
-				r.sortingOrder = _oreder;
+				r.sortingOrder = _order;
 			}
 		}
 		return;
