@@ -147,10 +147,10 @@ public class CommnSdk : MonoBehaviour{
 	}
 	public void initTalkData(){
 		// This value is replaced by the native return, which must use the same "id#channel" form.
-		string systemlanguage = talkdataId+"#"+channlType;
+		string talkDataInfo = talkdataId+"#"+channlType;
 		AndroidJavaClass classad = new AndroidJavaClass("com.raldabex.love.AndroidAPI");
-		systemlanguage = classad.CallStatic<string>("initTalkData");
-		setTalkDataId(systemlanguage);
+		talkDataInfo = classad.CallStatic<string>("initTalkData");
+		setTalkDataId(talkDataInfo);
 
 	}
 //	初始化td账户

@@ -11,7 +11,7 @@ public enum ChooseType
 /// Values count up from zero in declaration order, so reordering them changes any stored or
 /// compared ints.
 /// </summary>
-public enum TouchEype	//控制单张图片的选择方式
+public enum TouchType	//控制单张图片的选择方式
 {
     FACE,
     HAND,

@@ -65,8 +65,7 @@ public class DateTimeUtils : MonoBehaviour
 		// Positive when beforeDateTime is earlier than appTime; the int cast truncates toward
 		// zero.
 		TimeSpan span = appTime - beforeDateTime.ToLocalTime();
-        int seconds = (int)span.TotalSeconds;
-        return seconds;
+        return (int)span.TotalSeconds;
     }
 
     //计算传进来的时间和游戏系统中的时间差距多少秒
@@ -75,8 +74,7 @@ public class DateTimeUtils : MonoBehaviour
 		DateTime  beforeDateTime = ConvertLongDateTime(_time);
         // Opposite sign to the DateTime overload: positive when _time is later than appTime.
         TimeSpan span = beforeDateTime.ToLocalTime() - appTime;
-        int seconds = (int)span.TotalSeconds;
-        return seconds;
+        return (int)span.TotalSeconds;
     }
 
     // 获取游戏当前的时间
@@ -128,8 +126,7 @@ public class DateTimeUtils : MonoBehaviour
         // 15000000.
         long lTime = long.Parse(d + "0000");
         TimeSpan toNow = new TimeSpan(lTime);
-        DateTime targetDt = startTime.Add(toNow);
-        return targetDt;
+        return startTime.Add(toNow);
     }
 
     public static bool isNewDay(long _buyTime)

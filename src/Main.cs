@@ -156,13 +156,13 @@ public class Main : MonoBehaviour
         }
         // Builds the title video entry by hand. Id -1 keeps it apart from story table entries, and
         // type 0 marks the title play in ShowPanelMovie.
-        NewStoryVideoInfo uaa = new NewStoryVideoInfo();
-        uaa.id = -1;
-        uaa.url = "TitleVideo";
-        uaa.stage = "Stage0";
-        uaa.name = "0start";
+        NewStoryVideoInfo titleVideo = new NewStoryVideoInfo();
+        titleVideo.id = -1;
+        titleVideo.url = "TitleVideo";
+        titleVideo.stage = "Stage0";
+        titleVideo.name = "0start";
         setProcess(100);
-        ShowPanelMovie(uaa, Panel_Movie.MOVIE_TYPE_0);
+        ShowPanelMovie(titleVideo, Panel_Movie.MOVIE_TYPE_0);
         // The splash is hidden only after the title movie panel is active, so the player never
         // sees an empty frame.
         CommnSdk.instance.hideSplash();
@@ -1192,9 +1192,8 @@ public class Main : MonoBehaviour
         int commerceTemp = PlayerManager.Instance.playerData.commerce;
 
         Debug.Log("charm : " + charmTemp + " knowledge : " + knowledgeTemp + " commerce : " + commerceTemp);
-        List<int> QueueVideoNames = new List<int>();
         // This is the player's own list, not a copy, so names added below stay in playerData.
-        QueueVideoNames = PlayerManager.Instance.playerData.playerVideoNames;
+        List<int> QueueVideoNames = PlayerManager.Instance.playerData.playerVideoNames;
         for (int i = 0; i < PlayerManager.Instance.playerData.playerVideo.Count; i++)
         {
             Debug.Log("playerVideo " + (i) + " " + PlayerManager.Instance.playerData.playerVideo[i].videoName);
@@ -1202,9 +1201,9 @@ public class Main : MonoBehaviour
         // One stop flag per girl. After a row whose previous message is not finished, that row is
         // still checked, but every later row for the same girl is skipped. This keeps a girl's
         // story from going past an unread message.
-        bool flag0 = false;
-        bool flag1 = false;
-        bool flag2 = false;
+        bool girl0Stopped = false;
+        bool girl1Stopped = false;
+        bool girl2Stopped = false;
         for (int i = 0; i < nld.Count; i++)
         {
             Debug.Log("GetPreviousSmsByVideoNameIsEnd : " + i + " " + nld[i].girl + " " + nld[i].video + " " + ToolFunc.GetPreviousSmsIsEndByVideoNameInLevelData(nld[i].girl, nld[i].video));
@@ -1213,11 +1212,11 @@ public class Main : MonoBehaviour
             // 第一个条件：视频未播放过
             if (nld[i].girl == 0)
             {
-                if (!flag0)
+                if (!girl0Stopped)
                 {
                     if (!ToolFunc.GetPreviousSmsIsEndByVideoNameInLevelData(nld[i].girl, nld[i].video))
                     {
-                        flag0 = true;
+                        girl0Stopped = true;
                     }
 
                     if (charmTemp >= nld[i].charm &&
@@ -1228,14 +1227,13 @@ public class Main : MonoBehaviour
                         {
                             pvid_result = new PlayerVideoItemData();
                             pvid_result.girlID = nld[i].girl;
-                            int tempA = nld[i].video;
-                            pvid_result.videoName = tempA;
+                            pvid_result.videoName = nld[i].video;
                             pvid_result.isPlayed = false;
                             pvid_result.State = 0;
                             Debug.Log("满足：视频名" + pvid_result.videoName);
                             // Checking with Contains before adding keeps a video name from being
                             // queued twice when the menu refreshes again.
-                            if (!QueueVideoNames.Contains(tempA))
+                            if (!QueueVideoNames.Contains(nld[i].video))
                             {
                                 QueueVideoNames.Add(nld[i].video);
                             }
@@ -1245,11 +1243,11 @@ public class Main : MonoBehaviour
             }
             else if (nld[i].girl == 1)
             {
-                if (!flag1)
+                if (!girl1Stopped)
                 {
                     if (!ToolFunc.GetPreviousSmsIsEndByVideoNameInLevelData(nld[i].girl, nld[i].video))
                     {
-                        flag1 = true;
+                        girl1Stopped = true;
                     }
 
                     if (charmTemp >= nld[i].charm &&
@@ -1260,12 +1258,11 @@ public class Main : MonoBehaviour
                         {
                             pvid_result = new PlayerVideoItemData();
                             pvid_result.girlID = nld[i].girl;
-                            int tempB = nld[i].video;
-                            pvid_result.videoName = tempB;
+                            pvid_result.videoName = nld[i].video;
                             pvid_result.isPlayed = false;
                             pvid_result.State = 0;
                             Debug.Log("满足：视频名" + pvid_result.videoName);
-                            if (!QueueVideoNames.Contains(tempB))
+                            if (!QueueVideoNames.Contains(nld[i].video))
                             {
                                 QueueVideoNames.Add(nld[i].video);
                             }
@@ -1275,11 +1272,11 @@ public class Main : MonoBehaviour
             }
             else if (nld[i].girl == 2)
             {
-                if (!flag2)
+                if (!girl2Stopped)
                 {
                     if (!ToolFunc.GetPreviousSmsIsEndByVideoNameInLevelData(nld[i].girl, nld[i].video))
                     {
-                        flag2 = true;
+                        girl2Stopped = true;
                     }
 
                     if (charmTemp >= nld[i].charm &&
@@ -1290,12 +1287,11 @@ public class Main : MonoBehaviour
                         {
                             pvid_result = new PlayerVideoItemData();
                             pvid_result.girlID = nld[i].girl;
-                            int tempC = nld[i].video;
-                            pvid_result.videoName = tempC;
+                            pvid_result.videoName = nld[i].video;
                             pvid_result.isPlayed = false;
                             pvid_result.State = 0;
                             Debug.Log("满足：视频名" + pvid_result.videoName);
-                            if (!QueueVideoNames.Contains(tempC))
+                            if (!QueueVideoNames.Contains(nld[i].video))
                             {
                                 QueueVideoNames.Add(nld[i].video);
                             }

@@ -378,7 +378,7 @@ public class MainMenuMovieCtrl : MonoBehaviour {
     /// Picks the touch clip for the touched part that the player's stats unlock and plays it, or
     /// jumps to a touch segment in loop-test mode.
     /// </summary>
-    public void PlayAnotherVideo(TouchEype typeID)
+    public void PlayAnotherVideo(TouchType typeID)
     {
         StopAllCoroutines();
         // In loop-test mode the clip stays loaded and only seeks to the touch segment.
@@ -444,19 +444,19 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             videoIndex = UnityEngine.Random.Range(0, videoNum);
             switch (typeID)
             {
-                case TouchEype.FACE:
+                case TouchType.FACE:
                     curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchFace_begin[videoIndex];
                     curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchFace_end[videoIndex];
                     break;
-                case TouchEype.CHEST:
+                case TouchType.CHEST:
                     curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchChest_begin[videoIndex];
                     curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchChest_end[videoIndex];
                     break;
-                case TouchEype.HAND:
+                case TouchType.HAND:
                     curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchHand_begin[videoIndex];
                     curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchHand_end[videoIndex];
                     break;
-                case TouchEype.LEG:
+                case TouchType.LEG:
                     curActionTime[0] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchLeg_begin[videoIndex];
                     curActionTime[1] = GameInfoManager.ReplacementVideoData[PlayerManager.Instance.playerData.curGirlId].touchLeg_end[videoIndex];
                     break;

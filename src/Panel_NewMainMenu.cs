@@ -631,7 +631,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             isTime = true;
             Debug.Log("TouchFace");
             Main.instance.obj_topBar.HideInfo();
-            mainMenuMovieCtrl.PlayAnotherVideo(TouchEype.FACE);
+            mainMenuMovieCtrl.PlayAnotherVideo(TouchType.FACE);
         }
 		
 	}
@@ -644,7 +644,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             isTime = true;
             Main.instance.obj_topBar.HideInfo();
             Debug.Log("TouchChest");
-            mainMenuMovieCtrl.PlayAnotherVideo(TouchEype.CHEST);
+            mainMenuMovieCtrl.PlayAnotherVideo(TouchType.CHEST);
         }
 		
 	}
@@ -657,7 +657,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             isTime = true;
             Main.instance.obj_topBar.HideInfo();
             Debug.Log("TouchHand");
-            mainMenuMovieCtrl.PlayAnotherVideo(TouchEype.HAND);
+            mainMenuMovieCtrl.PlayAnotherVideo(TouchType.HAND);
         }
 		
 	}
@@ -670,7 +670,7 @@ public class Panel_NewMainMenu : MonoBehaviour
             isTime = true;
             Main.instance.obj_topBar.HideInfo();
             Debug.Log("TouchLeg");
-            mainMenuMovieCtrl.PlayAnotherVideo(TouchEype.LEG);
+            mainMenuMovieCtrl.PlayAnotherVideo(TouchType.LEG);
         }
 		
 		

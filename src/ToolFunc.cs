@@ -437,16 +437,16 @@ public class ToolFunc : MonoBehaviour
             case 1:
                 // Type 1 adds the gold icon and type 2 the diamond icon. Other types add nothing.
                 // worldPositionStays is false so the icon takes the parent's layout.
-                GameObject pop = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/_Pop/jinbi")) as GameObject;
+                GameObject pop = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/_Pop/jinbi"));
                 pop.transform.SetParent(add.transform, false);
-                ((RectTransform)pop.GetComponent<RectTransform>()).anchorMin = new Vector2(0.5f, 0.5f);
-                ((RectTransform)pop.GetComponent<RectTransform>()).anchorMax = new Vector2(0.5f, 0.5f);
+                pop.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
+                pop.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
                 break;
             case 2:
-                GameObject pop2 = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/_Pop/zuanshi")) as GameObject;
+                GameObject pop2 = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/_Pop/zuanshi"));
                 pop2.transform.SetParent(add.transform, false);
-                ((RectTransform)pop2.GetComponent<RectTransform>()).anchorMin = new Vector2(0.5f, 0.5f);
-                ((RectTransform)pop2.GetComponent<RectTransform>()).anchorMax = new Vector2(0.5f, 0.5f);
+                pop2.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
+                pop2.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
                 break;
         }
     }
@@ -2101,8 +2101,7 @@ public class ToolFunc : MonoBehaviour
 
     public static int GetPlayerExpUp()
     {
-        int ret = 0;
-        return ret;
+        return 0;
     }
 
     public static void PlayerLevelUpAdd()
@@ -2289,16 +2288,13 @@ public class ToolFunc : MonoBehaviour
 
     public static string CreateName()
     {
-        string ret=string.Empty;
-        
         // Random.Range with ints excludes the upper bound, so the indices are 1–339 and 1–444.
         // Index 0 of each name table is never used.
-        int num = UnityEngine.Random.Range(1, 340);
+        int index0 = UnityEngine.Random.Range(1, 340);
 
-        int num2 = UnityEngine.Random.Range(1, 445);
+        int index1 = UnityEngine.Random.Range(1, 445);
 
-        ret = string.Empty + InitDataManager._nameData.name0[num] + InitDataManager._nameData.name1[num2] ;
-        return ret;
+        return InitDataManager._nameData.name0[index0] + InitDataManager._nameData.name1[index1];
     }
 
     /// <summary>
@@ -2307,8 +2303,7 @@ public class ToolFunc : MonoBehaviour
     /// <param name="_info"></param>
     /// <returns></returns>
     public static string playerDataToString(PlayerData _info) {
-        string _string = JsonParser.ToString(_info);
-        return _string;
+        return JsonParser.ToString(_info);
     }
     /// <summary>
     /// 清除
@@ -2401,8 +2396,7 @@ public class ToolFunc : MonoBehaviour
         {
             NewLevelData[] _LevelData = GameInfoManager.LevelData0;           
 
-            List<PlayerSmsData> tempList0 = new List<PlayerSmsData>();
-            tempList0 = PlayerManager.Instance.playerData.playerSmsList0;
+            List<PlayerSmsData> tempList0 = PlayerManager.Instance.playerData.playerSmsList0;
           
             #region 初始化 _LevelData.smsIsEnd
             for (int i = 0; i < _LevelData.Length; i++)
@@ -2459,8 +2453,7 @@ public class ToolFunc : MonoBehaviour
         {
             NewLevelData[] _LevelData = GameInfoManager.LevelData1;
 
-            List<PlayerSmsData> tempList1 = new List<PlayerSmsData>();
-            tempList1 = PlayerManager.Instance.playerData.playerSmsList1; 
+            List<PlayerSmsData> tempList1 = PlayerManager.Instance.playerData.playerSmsList1;
             #region 初始化 _LevelData.smsIsEnd
             for (int i = 0; i < _LevelData.Length; i++)
             {
@@ -2508,8 +2501,7 @@ public class ToolFunc : MonoBehaviour
         {
             NewLevelData[] _LevelData = GameInfoManager.LevelData2;
 
-            List<PlayerSmsData> tempList2 = new List<PlayerSmsData>();
-            tempList2 = PlayerManager.Instance.playerData.playerSmsList2;
+            List<PlayerSmsData> tempList2 = PlayerManager.Instance.playerData.playerSmsList2;
             #region 初始化 _LevelData.smsIsEnd
             for (int i = 0; i < _LevelData.Length; i++)
             {
@@ -2774,16 +2766,16 @@ public class ToolFunc : MonoBehaviour
 
         Sequence mSequence = DOTween.Sequence();
 
-        Tweener tween1 = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
-        Tweener tween2 = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
-        Tweener tween3 = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
-        Tweener tween4 = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
+        Tweener riseIn = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
+        Tweener riseOut = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
+        Tweener fadeIn = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
+        Tweener fadeOut = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
 
-        mSequence.Append(tween1);
-        mSequence.Join(tween3);
+        mSequence.Append(riseIn);
+        mSequence.Join(fadeIn);
         mSequence.AppendInterval(1);
-        mSequence.Append(tween2);
-        mSequence.Join(tween4);
+        mSequence.Append(riseOut);
+        mSequence.Join(fadeOut);
     }
 
     public static void FlyTo(Graphic graphic, Action action)
@@ -2796,20 +2788,20 @@ public class ToolFunc : MonoBehaviour
 
         Sequence mSequence = DOTween.Sequence();
 
-        Tweener tween1 = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
-        Tweener tween2 = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
-        Tweener tween3 = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
-        Tweener tween4 = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
+        Tweener riseIn = rtF.DOLocalMoveY(rtF.localPosition.y + 25, 0.50f, false);
+        Tweener riseOut = rtF.DOLocalMoveY(rtF.localPosition.y + 50, 0.50f, false);
+        Tweener fadeIn = graphic.DOColor(new Color(c.r, c.g, c.b, 1.0f), 0.50f);
+        Tweener fadeOut = graphic.DOColor(new Color(c.r, c.g, c.b, 0.0f), 0.50f);
 
-        mSequence.Append(tween1);
-        mSequence.Join(tween3);
+        mSequence.Append(riseIn);
+        mSequence.Join(fadeIn);
         mSequence.AppendInterval(1);
-        mSequence.Append(tween2).OnStepComplete(() =>
+        mSequence.Append(riseOut).OnStepComplete(() =>
         {
 
         });
         // action runs once the whole sequence has finished.
-        mSequence.Join(tween4).OnComplete(() =>
+        mSequence.Join(fadeOut).OnComplete(() =>
         {
             action();
         });
