@@ -53,13 +53,10 @@ public class DownManager : MonoBehaviour
 
         StopAll();
 
-        string savefolder = string.Empty;
-        string savePath = string.Empty;
-
-        savefolder = Application.persistentDataPath + _folder;
+        string savefolder = Application.persistentDataPath + _folder;
         // _folder is joined directly, so it needs its own leading "/"; the remote URL mirrors this
         // layout as _url + _folder + "/" + _fileName.
-        savePath = Application.persistentDataPath + _folder + "/" + _fileName;
+        string savePath = Application.persistentDataPath + _folder + "/" + _fileName;
         curSavePath = savePath;
         Main.instance.panel_Cos.textDownLoadTiShi.text = "DownLoadPath:" + savePath;
 
@@ -106,9 +103,9 @@ public class DownManager : MonoBehaviour
     public IEnumerator StartDownload1(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+        string timeStamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         // A time stamp to the second makes the URL differ from earlier seconds', so cached copies are not reused.
-        uri += "?v=" + random;
+        uri += "?v=" + timeStamp;
 
         if (!Directory.Exists(_folder))
         {
@@ -123,23 +120,23 @@ public class DownManager : MonoBehaviour
             yield break;
         }
         //开始下载
-        _DownloadHandler _handle = DownlaodFile._Instance.StartDownload(uri, saveFile);
+        _DownloadHandler _handle = DownloadFile._Instance.StartDownload(uri, saveFile);
         // With no handle, no completion callback fires for this request.
         if (_handle == null)
             yield break;
         //进度回调
-        _handle.RegisteProgressBack(Progress1);
+        _handle.RegisterProgressBack(Progress1);
         //总文件大小回调
-        _handle.RegisteReceiveTotalLengthBack(Total);
+        _handle.RegisterReceiveTotalLengthBack(Total);
         //完成回调
-        _handle.RegisteCompleteBack(Complete);
+        _handle.RegisterCompleteBack(Complete);
     }
 
     public void StartDownload2(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-        uri += "?v=" + random;
+        string timeStamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+        uri += "?v=" + timeStamp;
 
         if (!Directory.Exists(_folder))
         {
@@ -154,15 +151,15 @@ public class DownManager : MonoBehaviour
             return;
         }
         //开始下载
-        _DownloadHandler _handle = DownlaodFile._Instance.StartDownload(uri, saveFile);
+        _DownloadHandler _handle = DownloadFile._Instance.StartDownload(uri, saveFile);
         if (_handle == null)
             return;
         //进度回调
-        _handle.RegisteProgressBack(Progress1);
+        _handle.RegisterProgressBack(Progress1);
         //总文件大小回调
-        _handle.RegisteReceiveTotalLengthBack(Total);
+        _handle.RegisterReceiveTotalLengthBack(Total);
         //完成回调
-        _handle.RegisteCompleteBack(Complete);
+        _handle.RegisterCompleteBack(Complete);
     }
 
     /// <summary>

@@ -86,8 +86,8 @@ public class GameVideoPlayCtrl : MonoBehaviour {
     public void StartDownload2(string uri, string _folder, string saveFile)
     {
         //加上时间戳
-        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-        uri += "?v=" + random;
+        string timeStamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+        uri += "?v=" + timeStamp;
 
         if (!System.IO.Directory.Exists(_folder))
         {
@@ -100,16 +100,16 @@ public class GameVideoPlayCtrl : MonoBehaviour {
             return;
         }
         //开始下载
-        _DownloadHandler _handle = DownlaodFile._Instance.StartDownload(uri, saveFile);
+        _DownloadHandler _handle = DownloadFile._Instance.StartDownload(uri, saveFile);
         // With no handle, isDownMovie stays false and Update waits in state 0.
         if (_handle == null)
             return;
         //进度回调
-        _handle.RegisteProgressBack(Progress1);
+        _handle.RegisterProgressBack(Progress1);
         //总文件大小回调
-        _handle.RegisteReceiveTotalLengthBack(Total);
+        _handle.RegisterReceiveTotalLengthBack(Total);
         //完成回调
-        _handle.RegisteCompleteBack(Complete);
+        _handle.RegisterCompleteBack(Complete);
     }
 
     void Complete(string path)

@@ -5,13 +5,13 @@ using System;
 
 public class Http : Net
 {
-    private DateTime time1, time2;
+    private DateTime sendTime, receiveTime;
     WWW req;
     public IEnumerator DoPost(string url, byte[] postData)
     {
         isDone = false;
 
-        time1 = DateTime.Now;
+        sendTime = DateTime.Now;
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers.Add("Content-Type", "application/octet-stream");
         headers.Add("Accept", "*/*");
@@ -22,8 +22,8 @@ public class Http : Net
         req = new WWW(url, postData, headers);
 
         yield return req;
-        time2 = DateTime.Now;
-        TimeSpan span = time2 - time1;
+        receiveTime = DateTime.Now;
+        TimeSpan span = receiveTime - sendTime;
         Debug.Log("Time Used : " + span.TotalMilliseconds);
         if (!string.IsNullOrEmpty(req.error))
         {

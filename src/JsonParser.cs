@@ -26,8 +26,6 @@ class JsonParser
 
     private static T CheckResult<T>(string str)
     {
-        T obj = JsonMapper.ToObject<T>(str);
-
-        return obj;
+        return JsonMapper.ToObject<T>(str);
     }
 }

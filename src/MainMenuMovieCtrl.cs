@@ -170,14 +170,14 @@ public class MainMenuMovieCtrl : MonoBehaviour {
             isDownMovie = true;
             return;
         }
-        _DownloadHandler downloadHandler = DownlaodFile._Instance.StartDownload(uri, saveFile);
+        _DownloadHandler downloadHandler = DownloadFile._Instance.StartDownload(uri, saveFile);
 	    // With no handler, isDownMovie stays false and Update keeps waiting in state 0.
 	    if (downloadHandler == null) {
             return;
 	    }
-	    downloadHandler.RegisteProgressBack(Progress1);
-	    downloadHandler.RegisteReceiveTotalLengthBack(Total);
-	    downloadHandler.RegisteCompleteBack(Complete);
+	    downloadHandler.RegisterProgressBack(Progress1);
+	    downloadHandler.RegisterReceiveTotalLengthBack(Total);
+	    downloadHandler.RegisterCompleteBack(Complete);
     }
 
     private void Complete (string path) {

@@ -23,15 +23,13 @@ public class NetworkFunc{
 	public static string GetDataFromNet(Net net){
 
 		byte[] data = net.data;
-		string out1 = string.Empty;
-
-		out1 = Encoding.UTF8.GetString(data, 0, data.Length);
+		string response = Encoding.UTF8.GetString(data, 0, data.Length);
 
 		if (Application.platform != RuntimePlatform.WebGLPlayer) {
-			Debug.Log ("NetworkFunc --- "+out1);
+			Debug.Log ("NetworkFunc --- "+response);
 		}
 
-		return out1;
+		return response;
 	}
 
 

@@ -32,7 +32,7 @@ public class NewSyncTableRespData
 	public bool isDiff;                             //true娱乐，false小局比赛
 	public bool isFirstHit;							//是否第一次击球
 	/// <summary>
-	/// Only filled on the first sync, as the original note says; otherwise it may be null.
+	/// Only filled on the first sync, as the note beside it says; otherwise it may be null.
 	/// </summary>
 	public int[] inPocketNumbers;					//已经入袋的球（第一次的时候有这个值）
 	public WonInfo won;								// 获胜者金币信息之前是数组

@@ -57,7 +57,7 @@ public class Panel_DownImgTest : MonoBehaviour
 			if (!File.Exists (savePath))
 			{
 				Debug.Log ( "===" + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName );
-				StartCoroutine(FPointDown (string.Empty + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
+				StartCoroutine(FPointDown (downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
 			}
 			else
 			{
@@ -94,9 +94,9 @@ public class Panel_DownImgTest : MonoBehaviour
 						temp = new DownFile ();
 						temp.downUrl = root_Url;
 						temp.downFolder = root_Folder + index;
-						temp.downFileName = string.Empty + index + "_" + b + "_" + c + "_" + d + ".png";
+						temp.downFileName = index + "_" + b + "_" + c + "_" + d + ".png";
 
-						Debug.Log ( string.Empty + temp.downFileName );
+						Debug.Log ( temp.downFileName );
 
 						temp.isDown = false;
 						downMaxIndex ++;
@@ -113,7 +113,7 @@ public class Panel_DownImgTest : MonoBehaviour
 		if (!File.Exists (savePath)) 
 		{
 			Debug.Log ( "===" + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName );
-			StartCoroutine(FPointDown (string.Empty + downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
+			StartCoroutine(FPointDown (downFileList[downIndex].downUrl + downFileList[downIndex].downFolder + "/" + downFileList[downIndex].downFileName,saveFolder, savePath));
 		}
 		else
 		{

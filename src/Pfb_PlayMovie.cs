@@ -246,8 +246,8 @@ public class Pfb_PlayMovie : MonoBehaviour {
 
 
 	public IEnumerator StartDownload1(string uri, string _folder,string saveFile){
-		string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-		uri = uri + "?v=" + random;
+		string timeStamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+		uri = uri + "?v=" + timeStamp;
 
 		//创建文件夹
 		if (!System.IO.Directory.Exists(_folder)) {
@@ -260,19 +260,19 @@ public class Pfb_PlayMovie : MonoBehaviour {
 			yield break;
 		}
 
-		_DownloadHandler handler = DownlaodFile._Instance.StartDownload(uri, saveFile);
+		_DownloadHandler handler = DownloadFile._Instance.StartDownload(uri, saveFile);
 		if (handler == null) {
 			yield break;
 		}
-		handler.RegisteProgressBack(Progress1);
-		handler.RegisteReceiveTotalLengthBack(Total);
-		handler.RegisteCompleteBack(Complete);
+		handler.RegisterProgressBack(Progress1);
+		handler.RegisterReceiveTotalLengthBack(Total);
+		handler.RegisterCompleteBack(Complete);
 
 	}
 
 	public void StartDownload2(string uri, string _folder,string saveFile){
-		string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-		uri = uri + "?v=" + random;
+		string timeStamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+		uri = uri + "?v=" + timeStamp;
 		//创建文件夹
 		if (!System.IO.Directory.Exists(_folder)) {
 			System.IO.Directory.CreateDirectory(_folder);		
@@ -283,14 +283,14 @@ public class Pfb_PlayMovie : MonoBehaviour {
 			isDownMovie=true;
 			return;
 		}
-		handler = DownlaodFile._Instance.StartDownload(uri, saveFile);
-		if (DownlaodFile.isDowning) {
+		handler = DownloadFile._Instance.StartDownload(uri, saveFile);
+		if (DownloadFile.isDowning) {
 			isDowning=true;
 			tempPathFile=saveFile;
 		} else {
-			handler.RegisteProgressBack (Progress1);
-			handler.RegisteReceiveTotalLengthBack (Total);
-			handler.RegisteCompleteBack (Complete);
+			handler.RegisterProgressBack (Progress1);
+			handler.RegisterReceiveTotalLengthBack (Total);
+			handler.RegisterCompleteBack (Complete);
 		}
 
 	}

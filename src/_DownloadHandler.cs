@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// One download's state and callbacks; DownlaodFile raises them.
+/// One download's state and callbacks; DownloadFile raises them.
 /// </summary>
 public class _DownloadHandler
 {
@@ -12,17 +12,17 @@ public class _DownloadHandler
     public int ContentLength { get; private set; }
     public int DownedLength { get; private set; }
 
-    public void RegisteProgressBack(Action<float> back)
+    public void RegisterProgressBack(Action<float> back)
     {
         progressBack += back;
     }
 
-    public void RegisteReceiveTotalLengthBack(Action<int> back)
+    public void RegisterReceiveTotalLengthBack(Action<int> back)
     {
         totalLengthBack += back;
     }
 
-    public void RegisteCompleteBack(Action<string> back)
+    public void RegisterCompleteBack(Action<string> back)
     {
         completeBack += back;
     }

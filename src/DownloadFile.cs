@@ -8,10 +8,10 @@ using System.IO;
 /// thread. Asking again for a path that is still downloading gives the running download's handler
 /// and sets isDowning.
 /// </summary>
-public class DownlaodFile : MonoBehaviour
+public class DownloadFile : MonoBehaviour
 {
-    private static DownlaodFile instance;
-    public static DownlaodFile _Instance
+    private static DownloadFile instance;
+    public static DownloadFile _Instance
     {
         get
         {
@@ -19,7 +19,7 @@ public class DownlaodFile : MonoBehaviour
             {
                 GameObject go = new GameObject("Download");
                 DontDestroyOnLoad(go);
-                instance = go.AddComponent<DownlaodFile>();
+                instance = go.AddComponent<DownloadFile>();
             }
             return instance;
         }
