@@ -42,12 +42,12 @@ public class TaskTests
         Func<string, Func<string, dynamic[]>, string> see = (command, scene) =>
         {
             if (!command.StartsWith("drag")) return command;
-            string thing = command.Split(' ')[1];
+            string itemName = command.Split(' ')[1];
             dynamic drop = scene(game + "DropMe").First(d => ((string)d.name + d.transform.parent.name).Contains("(Clone)")
-                && ((string)d.ReceiveName == thing) == command.EndsWith("="));
+                && ((string)d.ReceiveName == itemName) == command.EndsWith("="));
             dynamic slot = drop.transform.parent;
             while (!((string)slot.name).StartsWith("Drop")) slot = slot.parent;
-            return "drag " + thing + " " + slot.name + "/" + drop.name;
+            return "drag " + itemName + " " + slot.name + "/" + drop.name;
         };
         string output = new Play().RunSeeing(see, Play.Concat(OpenTask(tab, item), new[] { "call Panel_TaskGame_" + game + ".ClickGuide", "wait 5",
             "show", "drag tomato =", "drag pepper !", "wait 2", "show", "drag tomato =", "drag pepper =", "drag cabbage =", "wait 2", "show" }));
