@@ -43,7 +43,7 @@ public class Pfb_JobItem : MonoBehaviour {
 			img_icon.material = myMaterial;
 			text_info0.text = StaticText.TIPS_INFO [0] +  StaticText.TIPS_INFO [3];
 			text_info1.text = StaticText.TIPS_INFO [1] +  StaticText.TIPS_INFO [3];
-			text_info2.text = string.Empty + StaticText.TIPS_INFO [3];
+			text_info2.text = StaticText.TIPS_INFO [3];
 			btn_play.gameObject.SetActive (false);
 			btn_unLock.gameObject.SetActive (false);
 			img_lock.gameObject.SetActive (true);

@@ -35,8 +35,8 @@ public class Pfb_Sign_Item : MonoBehaviour {
 		text_day.text = StaticText.DAY_INFO[0] + StaticText.DAY_NUM[_data.day - 1] + StaticText.DAY_INFO[1];
 		img_item0_icon.overrideSprite = ToolFunc.loadSprite(ToolFunc.searchNewItem(signData.items[0]).icon);
 		img_item1_icon.overrideSprite = ToolFunc.loadSprite(ToolFunc.searchNewItem(signData.items[1]).icon);
-		text_item0.text = string.Empty + _item0.name + "*" + signData.count[0];
-		text_item1.text = string.Empty + _item1.name + "*" + signData.count[1];
+		text_item0.text = _item0.name + "*" + signData.count[0];
+		text_item1.text = _item1.name + "*" + signData.count[1];
 		text_gold.text = "金币*" + signData.gold;
 
 		img_receive.gameObject.SetActive(false);
